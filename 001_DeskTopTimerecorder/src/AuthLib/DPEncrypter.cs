@@ -57,14 +57,14 @@ namespace AuthLib
                         throw new Exception("file format error");
 
                     // 一致したので本データを読み込む
-                    buf = new byte[infs.Length];
+                    buf = new byte[infs.Length - infs.Position];
 
                     int readLen;
                     int posLen = 0;
-                    while((readLen = infs.Read(buf, posLen, (int)infs.Length - posLen)) > 0)
+                    while((readLen = infs.Read(buf, posLen, buf.Length - posLen)) > 0)
                     {
                         posLen += readLen;
-                        if(posLen >= infs.Length)
+                        if(posLen >= buf.Length)
                         {
                             break;
                         }
@@ -202,7 +202,7 @@ namespace AuthLib
                 // 一致したので本データを取り出す
                 using (MemoryStream outms = new MemoryStream()){
                     // 復号化
-                    byte[] buf = new byte[65536];
+                    byte[] buf = new byte[ms.Length - ms.Position];
                     while (ms.Read(buf, 0, buf.Length) > 0)
                     {
                         DPClient dpc = new DPClient();

@@ -26,7 +26,7 @@ namespace AuthLib
             LocalConfig localConfig = CommonUtility.MakeDTOInstanceFromXMLDataFile<LocalConfig>(Path.Combine(CommonUtility.GetCommonDataFolder("config"), "config_app"));
 
             SettingDTO settingDTO = null;
-            if (localConfig.Check())
+            if (localConfig != null && localConfig.Check())
             {
                 settingDTO = new SettingDTO();
                 settingDTO.Scheme = localConfig.Scheme;

@@ -574,12 +574,27 @@ namespace DeskTopTimerecorder.Utility
         }
 
         /// <summary>
+        /// ユーザのSIDを取得する。Mono の WindowsIdentity.User は未実装なので、Token(uid)から S-1-5-21-0-0-0-uid を作る
+        /// </summary>
+        public static SecurityIdentifier GetUserSid(WindowsIdentity identity)
+        {
+            try
+            {
+                return identity.User;
+            }
+            catch (NotImplementedException)
+            {
+                return new SecurityIdentifier("S-1-5-21-0-0-0-" + identity.Token.ToInt64());
+            }
+        }
+
+        /// <summary>
         /// ユーザデータ保存フォルダの取得
         /// </summary>
         /// <returns>取得できなかった場合はNULL</returns>
         public static string GetUserDataFolder(string subFolder)
         {
-            var currentUser = WindowsIdentity.GetCurrent().User;
+            var currentUser = GetUserSid(WindowsIdentity.GetCurrent());
 
             // The folder name is the current user's SID string, so each Windows account gets its
             // own folder under the shared auth data folder.
@@ -588,6 +603,8 @@ namespace DeskTopTimerecorder.Utility
             {
                 // ディレクトリ作成
                 System.IO.Directory.CreateDirectory(authDataFolder);
+                try
+                {
                 // SEC作成
                 var sec = System.IO.Directory.GetAccessControl(authDataFolder);
                 // アクセスルールを全て削除
@@ -601,6 +618,11 @@ namespace DeskTopTimerecorder.Utility
                 // Nothing is applied to the folder until this call; the purge and the additions
                 // above only change the in-memory security object.
                 System.IO.Directory.SetAccessControl(authDataFolder, sec);
+                }
+                catch (PlatformNotSupportedException)
+                {
+                    // Mono: フォルダのアクセス権は設定できない
+                }
             }
             // Only a new per-user folder has its access list reset; subfolders created below it
             // inherit from it through the container and object inherit flags.
@@ -697,7 +719,16 @@ namespace DeskTopTimerecorder.Utility
         public static void AddUserRightsToFolder(string inFolder, WellKnownSidType inSid, FileSystemRights inRights)
         {
             //アクセス権限の作成
-            var sec = System.IO.Directory.GetAccessControl(inFolder);
+            DirectorySecurity sec;
+            try
+            {
+                sec = System.IO.Directory.GetAccessControl(inFolder);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono: フォルダのアクセス権は設定できない
+                return;
+            }
             // The rule is inherited by files and subfolders, so anything created later inside the
             // folder gets the same rights.
             var rule = new FileSystemAccessRule(new SecurityIdentifier(inSid, null), inRights,
@@ -1939,7 +1970,7 @@ namespace DeskTopTimerecorder.Utility
             }
 
             //本プロセスのSID取得
-            var currentSid = WindowsIdentity.GetCurrent().User;
+            var currentSid = GetUserSid(WindowsIdentity.GetCurrent());
 
             // data保存先フォルダ(認証データフォルダのSIDフォルダ)
             var folder = System.IO.Path.Combine(GetProgramDataFolder(FOLDER_AUTH_DATA), currentSid.ToString());
