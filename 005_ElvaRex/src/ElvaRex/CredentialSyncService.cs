@@ -1,7 +1,6 @@
 using AuthLib;
 using AuthMgr.Entity.Dto;
 using DeskTopTimerecorder.Control;
-using DeskTopTimerecorder.DB;
 using DeskTopTimerecorder.Log;
 using DeskTopTimerecorder.Utility;
 using NLog;
