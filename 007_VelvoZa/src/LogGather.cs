@@ -50,8 +50,16 @@ namespace VelvoZa
         /// </summary>
         public void serviceRestart()
         {
-            stopService("NorvoZo");
-            startService("NorvoZo");
+            try
+            {
+                stopService("NorvoZo");
+                startService("NorvoZo");
+            }
+            catch (NotImplementedException)
+            {
+                // Mono: ServiceController has no service control manager to talk to
+                writer.WriteLine(string.Format("{0} skipped: no service control manager", MethodBase.GetCurrentMethod().Name));
+            }
         }
 
         public void copyFiles1()
@@ -93,6 +101,7 @@ namespace VelvoZa
                     // Shift_JIS is used for entry names that are not ASCII, so Japanese file names
                     // survive in the archive.
                     zip.AlternateEncoding = System.Text.Encoding.GetEncoding("Shift_JIS");
+                    zip.AlternateEncodingUsage = ZipOption.AsNecessary;
                     zip.CompressionLevel = CompressionLevel.Level9;
 
                     zip.AddDirectory(newTmpPath, string.Empty);
