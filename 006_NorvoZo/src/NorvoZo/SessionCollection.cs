@@ -50,7 +50,7 @@ namespace NorvoZo
                 if (mapSession.ContainsKey(sessionID) == false)
                 {
                     mapSession.Add(sessionID, userID);
-                    NotificationServer.writeLog(LogLevel.Info, string.Format("Add Session map. SessionID; {0} UserSID; {1}", sessionID, userID.User.Value));
+                    NotificationServer.writeLog(LogLevel.Info, string.Format("Add Session map. SessionID; {0} UserSID; {1}", sessionID, DeskTopTimerecorder.Utility.CommonUtility.GetUserSid(userID).Value));
                     return true;
                 }
             }

@@ -379,6 +379,8 @@ namespace NorvoZo
 
         private double GetSystemUpSeconds()
         {
+            // Mono: the counter reads 0 without failing, so the tick count is used
+            _useTickCount |= Environment.OSVersion.Platform == PlatformID.Unix;
             if (!_useTickCount)
             {
                 try

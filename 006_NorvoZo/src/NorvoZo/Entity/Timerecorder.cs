@@ -22,7 +22,7 @@ namespace NorvoZo.Entity
             // No host configured returns Empty without trying the server or the local store.
             if (settingDTO == null || string.IsNullOrEmpty(settingDTO.Host))
             {
-                dsResult.Result = DataSetResult.RESULT.Empty;
+                dsResult.Result = DataSetResult.RESULT.NONE;
                 dsResult.LocalServiceDTO = null;
                 return dsResult;
             }
@@ -36,7 +36,7 @@ namespace NorvoZo.Entity
                     // Reaching the server marks the result FromServer, even if the DTO that comes
                     // back is null.
                     localserviceDTO = new NetworkController(settingDTO).GetLocalServiceData(settingDTO, false);
-                    dsResult.Result = DataSetResult.RESULT.FromServer;
+                    dsResult.Result = DataSetResult.RESULT.SERVER;
                     dsResult.LocalServiceDTO = localserviceDTO;
                 }
 
@@ -60,7 +60,7 @@ namespace NorvoZo.Entity
                         // ローカルファイルが存在しない。
                         // 勤怠側も接続不可。
                         // エラーで終了。
-                        dsResult.Result = DataSetResult.RESULT.Empty;
+                        dsResult.Result = DataSetResult.RESULT.NONE;
                         dsResult.LocalServiceDTO = null;
                         return dsResult;
                     }
@@ -82,14 +82,14 @@ namespace NorvoZo.Entity
                         }
                     }
 
-                    dsResult.Result = DataSetResult.RESULT.FromLocal;
+                    dsResult.Result = DataSetResult.RESULT.LOCAL;
                     dsResult.LocalServiceDTO = localserviceDTO;
 
                     // Since the DTO was just created, this check only fails on null and so always
                     // passes here.
                     if (!CheckIndispensableDtoField(localserviceDTO))
                     {
-                        dsResult.Result = DataSetResult.RESULT.Empty;
+                        dsResult.Result = DataSetResult.RESULT.NONE;
                         dsResult.LocalServiceDTO = null;
                         return dsResult;
                     }
