@@ -10,6 +10,10 @@ using AuthMgr.Entity.Dto;
 using DeskTopTimerecorder.Utility;
 using Xunit;
 
+// The tests share Mono's CommonApplicationData, and NetworkController waits on tasks that a
+// limited test scheduler would starve: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>

@@ -15,7 +15,6 @@ namespace Tests
         {
             var root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "velvoza-test");
             var work = Path.Combine(Path.GetTempPath(), "velvoza-" + Guid.NewGuid().ToString("N"));
-            var cwd = Environment.CurrentDirectory;
             var zipBase = Directory.GetParent(Common.GetTempBasePath()).FullName;
             string zip = null;
             try
@@ -32,23 +31,15 @@ namespace Tests
                 File.WriteAllText(Path.Combine(root, "service", "NLog.config"), "original");
                 Directory.CreateDirectory(Path.Combine(work, "logconf"));
                 File.WriteAllText(Path.Combine(work, "logconf", "NLog.config"), "logging");
-                Environment.CurrentDirectory = work;
-
-                var output = new StringWriter();
-                var stdout = Console.Out;
-                Console.SetIn(new StringReader("\n\n\n"));
-                Console.SetOut(output);
-                try
-                {
-                    typeof(LogGather).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
-                }
-                finally
-                {
-                    Console.SetOut(stdout);
-                }
+                // VelvoZa runs as its own program: its own domain, with the test's plan as its configuration
+                var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.dll.config") };
+                var domain = AppDomain.CreateDomain("VelvoZa", null, setup);
+                var runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
+                var output = runner.Run(work, "\n\n\n");
+                AppDomain.Unload(domain);
 
                 zip = Directory.GetFiles(zipBase, "KOTSLLog*.zip").Single();
-                Assert.Contains(zip, output.ToString());
+                Assert.Contains(zip, output);
                 Assert.Equal("original", File.ReadAllText(Path.Combine(root, "service", "NLog.config")));
                 using (var archive = ZipFile.Read(zip, new ReadOptions { Encoding = Encoding.GetEncoding("Shift_JIS") }))
                 {
@@ -69,11 +60,24 @@ namespace Tests
             }
             finally
             {
-                Environment.CurrentDirectory = cwd;
                 Directory.Delete(root, true);
                 Directory.Delete(work, true);
                 if (Directory.Exists(zipBase)) Directory.Delete(zipBase, true);
             }
+        }
+    }
+
+    /// <summary>Runs VelvoZa's Main in the domain it is created in, from the folder given, with its input given.</summary>
+    public class ProgramRunner : MarshalByRefObject
+    {
+        public string Run(string currentDirectory, string input)
+        {
+            var output = new StringWriter();
+            Environment.CurrentDirectory = currentDirectory;
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            typeof(LogGather).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            return output.ToString();
         }
     }
 }

@@ -136,33 +136,45 @@ namespace ServerStandIn
         {
             lock (_lock)
             {
-                switch (form["page_id"])
+                var page = form["page_id"];
+                var body = Route(page, form);
+                if (body.StartsWith("result="))
                 {
-                    case "life_check":
-                        return "result=OK&res=1";
-                    case "/user/get_server_utc_time":
-                        return "res=1&current_time=" + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
-                    case "/user/get_local_service_data":
-                        var service = _data.Root.Element("LocalService");
-                        return Query("ntp_host_name", (string)service.Attribute("NtpHostName"), "time_zone", (string)service.Attribute("TimeZone"),
-                            "time_zone_offset", (string)service.Attribute("TimeZoneOffset"), "res", "1");
-                    case "/login/auth_by_password_sp":
-                        return Login(form);
-                    case "/user/get_clientapp_data":
-                        return GetClientAppData(form);
-                    case "/user/get_otpkey":
-                        return GetOtpKey(form);
-                    case "/user/register_otpkey":
-                        return RegisterOtpKey(form);
-                    case "/user/send_auth_result":
-                        return Receive(form, "auth_result", "cid", "cred_subtype", "auth_count", "auth_result", "auth_score", "datetime");
-                    case "/user/session_event":
-                        return Receive(form, "session_event", "cid", "event", "uniq", "datetime", "con", "uts", "cliv");
-                    case "/user/get_locale_string_list":
-                        return GetLocaleStringList(form);
-                    default:
-                        return Error(904, "unknown page_id " + form["page_id"]);
+                    return body;
                 }
+                // the status that every reply carries; a list page has it on a line of its own
+                return (page == "/user/get_local_service_data" || page == "/user/get_locale_string_list" ? "result=OK\n" : "result=OK&") + body;
+            }
+        }
+
+        private string Route(string page, NameValueCollection form)
+        {
+            switch (page)
+            {
+                case "life_check":
+                    return "res=1";
+                case "/user/get_server_utc_time":
+                    return "res=1&current_time=" + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+                case "/user/get_local_service_data":
+                    var service = _data.Root.Element("LocalService");
+                    return Query("ntp_host_name", (string)service.Attribute("NtpHostName"), "time_zone", (string)service.Attribute("TimeZone"),
+                        "time_zone_offset", (string)service.Attribute("TimeZoneOffset"), "res", "1");
+                case "/login/auth_by_password_sp":
+                    return Login(form);
+                case "/user/get_clientapp_data":
+                    return GetClientAppData(form);
+                case "/user/get_otpkey":
+                    return GetOtpKey(form);
+                case "/user/register_otpkey":
+                    return RegisterOtpKey(form);
+                case "/user/send_auth_result":
+                    return Receive(form, "auth_result", "cid", "cred_subtype", "auth_count", "auth_result", "auth_score", "datetime");
+                case "/user/session_event":
+                    return Receive(form, "session_event", "cid", "event", "uniq", "datetime", "con", "uts", "cliv");
+                case "/user/get_locale_string_list":
+                    return GetLocaleStringList(form);
+                default:
+                    return Error(904, "unknown page_id " + form["page_id"]);
             }
         }
 
@@ -269,7 +281,7 @@ namespace ServerStandIn
 
         private static string Error(int code, string message)
         {
-            return Query("res", "0", "ec", code.ToString(), "em", message);
+            return "result=NG&" + Query("res", "0", "ec", code.ToString(), "em", message);
         }
 
         private static string Query(params string[] pairs)
