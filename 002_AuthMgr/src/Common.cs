@@ -3,13 +3,11 @@ using System;
 using System.Drawing;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using Google.Authenticator;
 using ZXing;
 using System.Net.Security;
 using System.Runtime.InteropServices;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using DeskTopTimerecorder.Dao;
 using Microsoft.Win32;
 
 namespace AuthMgr
@@ -38,12 +36,12 @@ namespace AuthMgr
         /// </summary>
         public static String GetMessage(String key)
         {
-            return I18n.GetMessage("AuthMgr.", key);
+            return I18n.GetMessage(new string[] { I18n.PropertySubKey.AuthMgr, key });
         }
 
         public static String GetMessageLicense(String key)
         {
-            return I18n.GetMessage("License.", key);
+            return I18n.GetMessage(new string[] { I18n.PropertySubKey.License, key });
         }
 
         /// <summary>

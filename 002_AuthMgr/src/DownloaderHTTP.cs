@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
-using Tamir.SharpSsh;
 
 namespace AuthMgr
 {

@@ -189,7 +189,7 @@ namespace AuthMgr
                         {
                             // The lock is created from the current Windows user's SID, and it is
                             // waited on and disposed on this worker thread.
-                            m = new CredentialLock(WindowsIdentity.GetCurrent().User.ToString());
+                            m = new CredentialLock(CommonUtility.GetUserSid(WindowsIdentity.GetCurrent()).ToString());
                             // Clears any earlier Set, for example from a previous failed attempt.
                             // Otherwise the lock would be let go right after it was acquired.
                             this.releaseMutex.Reset();

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Drawing.Design;
 using System.Drawing.Text;
 using DeskTopTimerecorder.Entity;
-using DeskTopTimerecorder.Entity.Dto.ThemeDTO;
+using static DeskTopTimerecorder.Entity.Dto.ThemeDTO;
 
 namespace DeskTopTimerecorder.UX2014
 {
