@@ -73,10 +73,18 @@ namespace Tests
         public string Run(string currentDirectory, string input)
         {
             var output = new StringWriter();
+            var processDirectory = Environment.CurrentDirectory;
             Environment.CurrentDirectory = currentDirectory;
             Console.SetIn(new StringReader(input));
             Console.SetOut(output);
-            typeof(LogGather).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            try
+            {
+                typeof(LogGather).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = processDirectory;
+            }
             return output.ToString();
         }
     }
