@@ -127,5 +127,142 @@ namespace Tests
             Assert.False(File.Exists(UserFile("usr", "usr")));
             Assert.False(File.Exists(UserFile("config", "config")));
         }
+
+        private void Click(string name)
+        {
+            var control = Find<Control>(name);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private string Secret => (string)typeof(ucOtp).GetProperty("SecretKey", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<ucOtp>("ucOtp"));
+
+        private void EnterOtp(string code)
+        {
+            Find<Control>("txtOtpCode").Text = code;
+            Click("btnVerifyOtp");
+        }
+
+        [Fact]
+        public void OtpKeyIsRegisteredWithAValidCodeAndDroppedForANewOne()
+        {
+            _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "taro-pass", "sync-1001");
+            WindowsLogin("windows-pass");
+            Click("btnOtp");
+            Assert.True(Find<Control>("ucOtp").Visible);
+
+            Click("btnGenerateOtp");
+            Assert.NotNull(Find<PictureBox>("pbQrCode").Image);
+            var secret = Secret;
+            var code = OtpGenerator.GenerateTotp(secret);
+            EnterOtp(code.Substring(0, 5) + (code[5] == '0' ? "1" : "0"));
+            Assert.Contains(Common.GetMessage("03004"), _alerts);
+            Assert.Equal("", _standIns.ServerUser("taro", "OtpKey"));
+
+            EnterOtp(OtpGenerator.GenerateTotp(secret));
+            Assert.Contains(Common.GetMessage("03005"), _alerts);
+            Assert.Equal(secret, _standIns.ServerUser("taro", "OtpKey"));
+            Assert.Equal(secret, CommonUtility.GetOtpKeyFromClient());
+
+            Click("btnBack");
+            Assert.True(Find<Control>("ucMenu").Visible);
+            Assert.True(Find<Control>("pbRegisteredOtp").Visible);
+
+            Click("btnOtp");
+            Click("btnGenerateOtp");
+            Assert.Contains(Common.GetMessage("03007"), _alerts);
+            Assert.Equal("", _standIns.ServerUser("taro", "OtpKey"));
+            Assert.False(File.Exists(UserFile("otp", "otp")));
+            Assert.NotEqual(secret, Secret);
+        }
+
+        [Fact]
+        public void ClosingWithoutARequiredOtpKeyWarnsAndNoKeepsTheWindow()
+        {
+            _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "taro-pass", "sync-1001");
+            WindowsLogin("windows-pass");
+            string warning = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList().Where(f => f != _form && f.Modal))
+                {
+                    warning = open.Text;
+                    open.DialogResult = DialogResult.No;
+                }
+            };
+            timer.Start();
+            _form.Close();
+            timer.Dispose();
+
+            Assert.NotNull(warning);
+            Assert.True(_form.Visible);
+        }
+
+        [Fact]
+        public void TotpCodesAreValidFifteenSecondsEitherSideOfNow()
+        {
+            // RFC 4226's HOTP test values for the secret "12345678901234567890"
+            var secret = StringConverter.ToBase32String(System.Text.Encoding.ASCII.GetBytes("12345678901234567890"));
+            Assert.Equal("755224", OtpGenerator.GenerateHotp(0, secret));
+            Assert.Equal("287082", OtpGenerator.GenerateHotp(1, secret));
+
+            var counter = (ulong)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds / 30;
+            var valid = OtpGenerator.GenerateTotpList(secret);
+            Assert.Contains(OtpGenerator.GenerateHotp(counter, secret), valid);
+            Assert.DoesNotContain(OtpGenerator.GenerateHotp(counter - 2, secret), valid);
+            Assert.DoesNotContain(OtpGenerator.GenerateHotp(counter + 2, secret), valid);
+        }
+
+        [Fact]
+        public void ProxySettingsAreSavedForTheNextRequest()
+        {
+            Find<LinkLabel>("lnkSettings").Links[0].Visited = false;
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Find<LinkLabel>("lnkSettings"), new object[] { new LinkLabelLinkClickedEventArgs(Find<LinkLabel>("lnkSettings").Links[0]) });
+            Assert.True(Find<Control>("ucSettingsProxy").Visible);
+            Find<RadioButton>("rbCustom").Checked = true;
+            Find<TextBox>("txtHost").Text = "proxy.example";
+            Find<NumericUpDown>("numPort").Value = 8080;
+            Find<Button>("btnSave").PerformClick();
+
+            Assert.True(Find<Control>("ucLogin").Visible);
+            var saved = Settings.getConfig().Proxy;
+            Assert.Equal(DeskTopTimerecorder.Entity.ProxySetting.ProxyMethod.Custom, saved.Method);
+            Assert.Equal("proxy.example", saved.Host);
+            Assert.Equal(8080, saved.Port);
+        }
+
+        [Fact]
+        public void LicencePanelShowsTheCatalogsLicenceText()
+        {
+            var link = Find<LinkLabel>("lnkLicenseInformation");
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            Assert.True(Find<Control>("ucLicenseInformation").Visible);
+            Assert.Contains(Common.GetMessageLicense("002"), Find<TextBox>("txtLicense").Text);
+            Assert.StartsWith("It uses ZXing.Net", Common.GetMessageLicense("002"));
+        }
+
+        [Fact]
+        public void ANewerTagDownloadsTheSetupFileAndAnEqualOneDoesNot()
+        {
+            var files = Path.Combine(Path.GetDirectoryName(_standIns.DataFile), "files", "update");
+            Directory.CreateDirectory(files);
+            File.WriteAllText(Path.Combine(files, "setup.exe"), "setup of 9.0");
+            var setup = Path.Combine(CommonUtility.FOLDER_KOTSL_AUTHMGR_DOWNLOAD, "setup.exe");
+            _standIns.Backup(setup);
+            var check = typeof(frmMain).Assembly.GetType("AuthMgr.Updater").GetMethod("CheckUpdateClientApp");
+
+            File.WriteAllText(Path.Combine(files, "version.txt"), "9.0.0.0");
+            Assert.False((bool)check.Invoke(null, new object[] { _form }));
+            Assert.Equal("setup of 9.0", File.ReadAllText(setup));
+
+            File.Delete(setup);
+            File.WriteAllText(Path.Combine(files, "version.txt"), typeof(frmMain).Assembly.GetName().Version.ToString());
+            Assert.True((bool)check.Invoke(null, new object[] { _form }));
+            Assert.False(File.Exists(setup));
+            File.Delete(Path.Combine(files, "version.txt"));
+        }
     }
 }
