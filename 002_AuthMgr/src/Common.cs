@@ -106,7 +106,8 @@ namespace AuthMgr
                     Margin = 4
                 }
             };
-            return writer.Write(param);
+            // Mono draws nothing of the writer's own bitmap; a copy of it is drawn
+            return new Bitmap(writer.Write(param));
         }
 
         /// <summary>    

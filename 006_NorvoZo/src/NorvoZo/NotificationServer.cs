@@ -49,6 +49,7 @@ namespace NorvoZo
             timeAdjuster = new TimeAdjuster();
             timeAdjuster.InitTimerecorderSettings(false, null);
             timeAdjuster.frmInit_Event();
+            writeLog(LogLevel.Info, "Trusted clock: {0:u} from {1}.", timeAdjuster.CurrentTime, timeAdjuster.TimeManager.UseTimeStatus);
 
             collector = new SessionCollector();
             collector.Start();
