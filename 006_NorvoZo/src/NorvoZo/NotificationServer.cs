@@ -41,8 +41,6 @@ namespace NorvoZo
         private SessionCollector collector;
         private Timer resendTimer;
 
-        public TimeAdjuster TimeAdjuster => timeAdjuster;
-
         public void Start()
         {
             writeLog(LogLevel.Info, "Service Start.");
