@@ -24,12 +24,12 @@ namespace Tests
     {
         public int Port { get; }
         public string DataFile { get; }
-        public string ReceivedLog => Path.Combine(Path.GetDirectoryName(DataFile), "received.log");
         public string CurrentSid { get; } = CommonUtility.GetUserSid(WindowsIdentity.GetCurrent()).ToString();
 
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "standins-" + Guid.NewGuid().ToString("N"));
         private readonly string _configApp = Path.Combine(CommonUtility.GetCommonDataFolder("config"), "config_app");
         private readonly List<string> _created = new List<string>();
+        private readonly ServerStandIn.Server _server;
 
         public StandIns()
         {
@@ -43,9 +43,9 @@ namespace Tests
             var data = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.xml"));
             data.Root.Element("LocalService").SetAttributeValue("NtpHostName", "127.0.0.1:" + Port);
             data.Save(DataFile);
-            var server = new ServerStandIn.Server(DataFile);
-            new Thread(() => server.ServeHttp(Port)) { IsBackground = true }.Start();
-            new Thread(() => server.ServeSntp(Port)) { IsBackground = true }.Start();
+            _server = new ServerStandIn.Server(DataFile);
+            new Thread(() => _server.ServeHttp(Port)) { IsBackground = true }.Start();
+            new Thread(() => _server.ServeSntp(Port)) { IsBackground = true }.Start();
 
             Backup(_configApp);
             SetupStandIn.Program.Run(Port);
@@ -62,7 +62,7 @@ namespace Tests
             return null;
         }
 
-        public string[] Received() => File.Exists(ReceivedLog) ? File.ReadAllLines(ReceivedLog) : new string[0];
+        public string[] Received() => File.Exists(_server.ReceivedLog) ? File.ReadAllLines(_server.ReceivedLog) : new string[0];
 
         /// <summary>Writes the user's usr file under the SID's auth-data folder, as AuthMgr's first login does.</summary>
         public string WriteUsr(string sid, string company, string code, int uid, string password, string syncToken)

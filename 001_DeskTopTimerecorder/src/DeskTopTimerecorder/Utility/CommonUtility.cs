@@ -605,19 +605,19 @@ namespace DeskTopTimerecorder.Utility
                 System.IO.Directory.CreateDirectory(authDataFolder);
                 try
                 {
-                // SEC作成
-                var sec = System.IO.Directory.GetAccessControl(authDataFolder);
-                // アクセスルールを全て削除
-                PurgeAccessRules(sec);
-                // The access list is purged before SYSTEM and the current user are added, so the
-                // per-user folder ends up with only those two full-control entries and no
-                // inherited ones.
-                var systemUser = new NTAccount("SYSTEM");
-                AddAccessRule(sec, (SecurityIdentifier)systemUser.Translate(typeof(SecurityIdentifier)));
-                AddAccessRule(sec, currentUser);
-                // Nothing is applied to the folder until this call; the purge and the additions
-                // above only change the in-memory security object.
-                System.IO.Directory.SetAccessControl(authDataFolder, sec);
+                    // SEC作成
+                    var sec = System.IO.Directory.GetAccessControl(authDataFolder);
+                    // アクセスルールを全て削除
+                    PurgeAccessRules(sec);
+                    // The access list is purged before SYSTEM and the current user are added, so the
+                    // per-user folder ends up with only those two full-control entries and no
+                    // inherited ones.
+                    var systemUser = new NTAccount("SYSTEM");
+                    AddAccessRule(sec, (SecurityIdentifier)systemUser.Translate(typeof(SecurityIdentifier)));
+                    AddAccessRule(sec, currentUser);
+                    // Nothing is applied to the folder until this call; the purge and the additions
+                    // above only change the in-memory security object.
+                    System.IO.Directory.SetAccessControl(authDataFolder, sec);
                 }
                 catch (PlatformNotSupportedException)
                 {
