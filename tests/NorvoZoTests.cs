@@ -66,6 +66,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ServiceStartsBeforeTheSetUpOnTheLocalClock() => WithoutTestContext(() =>
+        {
+            var configApp = Path.Combine(CommonUtility.GetCommonDataFolder("config"), "config_app");
+            File.Move(configApp, configApp + ".moved");
+            try
+            {
+                var service = new NotificationServer();
+                service.Start();
+                service.SessionChange("SessionLogon", 1);
+                service.Stop();
+            }
+            finally
+            {
+                File.Move(configApp + ".moved", configApp);
+            }
+        });
+
+        [Fact]
         public void SessionEventsAndEventLogCatchUpReachTheServer() => WithoutTestContext(() =>
         {
             _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "taro-pass", "sync-1001");

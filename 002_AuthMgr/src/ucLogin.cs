@@ -101,7 +101,7 @@ namespace AuthMgr
                 return WindowsLoginAction.WEB_LOGIN;
             }
             Settings.UserDTO = userDTO;
-            // セッション(OTPの登録に使う)を取得する。失敗はログのみ
+            // セッション(OTPの登録に使う)を取得する。失敗してもメッセージは出さずに続ける
             loginToServer(userDTO, false);
             return ValidatedLogin(this, e) ? WindowsLoginAction.AUTH : WindowsLoginAction.WINDOWS_LOGIN;
         }

@@ -45,7 +45,10 @@ namespace NorvoZo
         {
             writeLog(LogLevel.Info, "Service Start.");
             timeAdjuster = new TimeAdjuster();
-            timeAdjuster.InitTimerecorderSettings(false, null);
+            if (timeAdjuster.InitTimerecorderSettings(false, null)["result"] != "OK")
+            {
+                writeLog(LogLevel.Warn, "No settings (config_app) yet: the local clock is used until the hourly refresh finds them.");
+            }
             timeAdjuster.frmInit_Event();
             writeLog(LogLevel.Info, "Trusted clock: {0:u} from {1}.", timeAdjuster.CurrentTime, timeAdjuster.TimeManager.UseTimeStatus);
 
@@ -139,7 +142,7 @@ namespace NorvoZo
                 Dictionary<string, string> response = null;
                 if (CommonUtility.SendSessionLog(data, FOLDER_ERROR_LOG, ref response))
                 {
-                    writeLog(LogLevel.Info, "Sent session event {0} of {1} at {2} ({3}).", data.EventType, data.UserSID, data.Date, data.UseTimeStatus);
+                    writeLog(LogLevel.Info, "Session event {0} of {1} at {2} ({3}) sent, or not sent for a user without a usr file.", data.EventType, data.UserSID, data.Date, data.UseTimeStatus);
                     return;
                 }
                 var user = CommonUtility.sidToUserDTO(data.UserSID);

@@ -111,6 +111,13 @@ namespace NorvoZo
                 settingDTO = GetSettingDTO(settingDTO);
                 if (settingDTO == null) 
                 {
+                    if (!serverConnectOnly)
+                    {
+                        // 設定が無い間は端末時刻を使い、毎時の更新で設定を探す
+                        TimeManager = new TimeManager(null, null);
+                        SetTime(TimeManager, true);
+                        ResetTimer();
+                    }
                     result.Add("result", "NG");
                     // Code "001" is one of the codes that makes the background refresh turn off
                     // time-recorder startup.

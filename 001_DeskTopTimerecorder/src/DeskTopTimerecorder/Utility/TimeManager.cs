@@ -18,10 +18,6 @@ namespace DeskTopTimerecorder.Utility
             LOCAL
         }
 
-        /// <summary>
-        /// 取得した時刻と端末時刻の差分を保持する期間
-        /// </summary>
-        private static readonly TimeSpan KeepOffsetTime = TimeSpan.FromMinutes(1);
         private const int NtpPort = 123;
         private const int NtpTimeoutMilliseconds = 3000;
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
@@ -29,8 +25,6 @@ namespace DeskTopTimerecorder.Utility
 
         private readonly LocalServiceDTO _localServiceDTO;
         private readonly SettingDTO _settingDTO;
-        private TimeSpan _offset = TimeSpan.Zero;
-        private DateTime _offsetTakenAt = DateTime.MinValue;
 
         public TimeStatus UseTimeStatus { get; private set; } = TimeStatus.LOCAL;
 
@@ -49,13 +43,7 @@ namespace DeskTopTimerecorder.Utility
             if (forceLocal)
             {
                 UseTimeStatus = TimeStatus.LOCAL;
-                _offsetTakenAt = DateTime.MinValue;
                 return DateTime.UtcNow;
-            }
-
-            if (UseTimeStatus != TimeStatus.LOCAL && DateTime.UtcNow - _offsetTakenAt < KeepOffsetTime)
-            {
-                return DateTime.UtcNow + _offset;
             }
 
             DateTime? time = GetNtpTime();
@@ -70,9 +58,6 @@ namespace DeskTopTimerecorder.Utility
                 UseTimeStatus = TimeStatus.LOCAL;
                 return DateTime.UtcNow;
             }
-
-            _offset = time.Value - DateTime.UtcNow;
-            _offsetTakenAt = DateTime.UtcNow;
             return time.Value;
         }
 
