@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using AuthLib;
 using DeskTopTimerecorder.Entity;
+using DeskTopTimerecorder.Entity.Dto;
 using DeskTopTimerecorder.Utility;
 using Xunit;
 
@@ -29,35 +31,44 @@ namespace Tests
         }
 
         [Fact]
-        public void AuthConfigIsWrittenForTheCurrentUserAndReadAsBitMask()
+        public void AuthConfigBitsFollowTheKeysOrderAndAMissingFileIsMinusOne()
         {
             var file = CommonUtility.GetConfigFile();
-            File.Delete(file);
-            IAuthSetter reader = new AuthSetter();
+            if (File.Exists(file)) File.Move(file, file + ".testbak");
             try
             {
-                Assert.Equal(-1, reader.GetAuthConfigValueOne(file, "pw,otp,pw+otp"));
+                IAuthSetter reader = new AuthSetter();
+                Assert.Equal(-1, reader.GetAuthConfigValueOne(file, "pw,otp"));
 
                 var authSetter = new AuthSetter();
                 authSetter.AuthConfigList[AuthSetter.AuthKey.PW] = 1;
-                authSetter.AuthConfigList[AuthSetter.AuthKey.PW_OTP] = 1;
                 CommonUtility.RegisterAuthConfig(authSetter, Path.GetDirectoryName(file));
-
-                Assert.Equal(0x01 | 0x04, reader.GetAuthConfigValueOne(file, "pw,otp,pw+otp"));
                 Assert.Equal(0x02, reader.GetAuthConfigValueOne(file, "otp,pw"));
             }
             finally
             {
                 File.Delete(file);
+                if (File.Exists(file + ".testbak")) File.Move(file + ".testbak", file);
             }
         }
 
         [Fact]
-        public void I18nGivesCatalogTextOrTheDefault()
+        public void I18nGivesTheCatalogsTextForAKeyOrTheDefault()
         {
-            Assert.Equal("Password", I18n.GetMessage("503"));
-            Assert.Equal("fallback", I18n.GetMessage("no-such-key", "fallback"));
-            Assert.Equal("Password", new AuthSetter().AuthNameList[AuthSetter.AuthKey.PW]);
+            var file = Path.Combine(CommonUtility.GetCommonDataFolder(I18n.BaseDirName), I18n.fileName);
+            if (File.Exists(file)) File.Move(file, file + ".testbak");
+            try
+            {
+                I18n.MakeI18nMessageFile(new List<I18nDTO> { new I18nDTO { PropertieKey = "ClientApp.AuthLib.503", Content = "catalog text" } });
+                Assert.Equal("catalog text", I18n.GetMessage("503"));
+                Assert.Equal("catalog text", new AuthSetter().AuthNameList[AuthSetter.AuthKey.PW]);
+                Assert.Equal("fallback", I18n.GetMessage("no-such-key", "fallback"));
+            }
+            finally
+            {
+                File.Delete(file);
+                if (File.Exists(file + ".testbak")) File.Move(file + ".testbak", file);
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using AuthLib;
 using AuthMgr;
 using DeskTopTimerecorder.Entity;
+using DeskTopTimerecorder.Entity.Dto;
 using DeskTopTimerecorder.Utility;
 using Xunit;
 
@@ -177,41 +178,48 @@ namespace Tests
         }
 
         [Fact]
-        public void ClosingWithoutARequiredOtpKeyWarnsAndNoKeepsTheWindow()
+        public void ClosingWarnsOnlyWithoutARequiredOtpKeyAndNoKeepsTheWindow()
         {
             _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "taro-pass", "sync-1001");
             WindowsLogin("windows-pass");
-            string warning = null;
+            var warned = false;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList().Where(f => f != _form && f.Modal))
                 {
-                    warning = open.Text;
+                    warned = true;
                     open.DialogResult = DialogResult.No;
                 }
             };
             timer.Start();
             _form.Close();
-            timer.Dispose();
-
-            Assert.NotNull(warning);
+            Assert.True(warned);
             Assert.True(_form.Visible);
+
+            // with the OTP key stored, no warning comes and the window closes
+            warned = false;
+            new AdaptedEncrypter().EncryptStringToFile("JBSWY3DPEHPK3PXP", CommonUtility.GetOtpKeyFile());
+            _form.Close();
+            timer.Dispose();
+            Assert.False(warned);
+            Assert.False(_form.Visible);
         }
 
         [Fact]
-        public void TotpCodesAreValidFifteenSecondsEitherSideOfNow()
+        public void TotpListHoldsTheCodesFifteenSecondsEitherSideOfNowAndNotTheNextStepsOut()
         {
             // RFC 4226's HOTP test values for the secret "12345678901234567890"
             var secret = StringConverter.ToBase32String(System.Text.Encoding.ASCII.GetBytes("12345678901234567890"));
             Assert.Equal("755224", OtpGenerator.GenerateHotp(0, secret));
             Assert.Equal("287082", OtpGenerator.GenerateHotp(1, secret));
 
-            var counter = (ulong)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds / 30;
             var valid = OtpGenerator.GenerateTotpList(secret);
-            Assert.Contains(OtpGenerator.GenerateHotp(counter, secret), valid);
-            Assert.DoesNotContain(OtpGenerator.GenerateHotp(counter - 2, secret), valid);
-            Assert.DoesNotContain(OtpGenerator.GenerateHotp(counter + 2, secret), valid);
+            string CodeAt(int seconds) => OtpGenerator.GenerateHotp((ulong)(DateTime.UtcNow.AddSeconds(seconds) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds / 30, secret);
+            Assert.Contains(CodeAt(-15), valid);
+            Assert.Contains(CodeAt(15), valid);
+            Assert.DoesNotContain(CodeAt(-45), valid);
+            Assert.DoesNotContain(CodeAt(45), valid);
         }
 
         [Fact]
@@ -234,14 +242,18 @@ namespace Tests
         }
 
         [Fact]
-        public void LicencePanelShowsTheCatalogsLicenceText()
+        public void LicencePanelShowsTheCatalogsLicenceTexts()
         {
+            I18n.MakeI18nMessageFile(new List<I18nDTO>
+            {
+                new I18nDTO { PropertieKey = "ClientApp.License.001", Content = "licence one" },
+                new I18nDTO { PropertieKey = "ClientApp.License.002", Content = "licence two" },
+            });
             var link = Find<LinkLabel>("lnkLicenseInformation");
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
             Assert.True(Find<Control>("ucLicenseInformation").Visible);
-            Assert.Contains(Common.GetMessageLicense("002"), Find<TextBox>("txtLicense").Text);
-            Assert.StartsWith("It uses ZXing.Net", Common.GetMessageLicense("002"));
+            Assert.Equal("licence one" + Environment.NewLine + Environment.NewLine + "licence two", Find<TextBox>("txtLicense").Text);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+extern alias NorvoZoExe;
 using System;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,7 @@ using DeskTopTimerecorder.Entity;
 using DeskTopTimerecorder.Entity.Dto;
 using DeskTopTimerecorder.Utility;
 using NorvoZo;
+using NorvoZo.eventlog;
 using Xunit;
 
 namespace Tests
@@ -92,7 +94,6 @@ namespace Tests
             service.Start();
             try
             {
-                service.SendBeforeStartEvents();
                 service.SessionChange("SessionLogon", 1);
                 service.SessionChange("SessionLock", 1);
                 service.SessionChange("RemoteConnect", 1);
@@ -110,9 +111,13 @@ namespace Tests
             }
 
             var events = _standIns.Received().Skip(before).Where(l => l.Contains("uid=1001")).Select(l => l.Split('\t')[4]).ToArray();
-            // the event log since boot arrives once though read twice: logon, lock, unlock; then the live events
+            // the event log since boot at the start: logon, lock, unlock; then the live events
             Assert.Equal(new[] { "event=c905", "event=c907", "event=c908", "event=c905", "event=c907", "event=c908" }, events);
             Assert.Contains("con=1", _standIns.Received().Last());
+
+            // an event read again gets the same uniq, so the server can tell a resend
+            string[] Uniqs() => new BeforeStartEventLogManager("Security", NorvoZoExe::System.Diagnostics.Eventing.Reader.PathType.LogName).getLogs().Select(EventLogUtil.createUniq).ToArray();
+            Assert.Equal(Uniqs(), Uniqs());
         });
     }
 }

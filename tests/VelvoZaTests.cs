@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Ionic.Zip;
 using VelvoZa;
 using Xunit;
@@ -16,6 +17,7 @@ namespace Tests
             var root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "velvoza-test");
             var work = Path.Combine(Path.GetTempPath(), "velvoza-" + Guid.NewGuid().ToString("N"));
             var zipBase = Directory.GetParent(Common.GetTempBasePath()).FullName;
+            var madeFolders = new[] { Common.GetTempBasePath(), zipBase }.Where(folder => !Directory.Exists(folder)).ToArray();
             string zip = null;
             try
             {
@@ -38,8 +40,7 @@ namespace Tests
                 var output = runner.Run(work, "\n\n\n");
                 AppDomain.Unload(domain);
 
-                zip = Directory.GetFiles(zipBase, "KOTSLLog*.zip").Single();
-                Assert.Contains(zip, output);
+                zip = Regex.Match(output, @"\S+KOTSLLog\d+\.zip").Value;
                 Assert.Equal("original", File.ReadAllText(Path.Combine(root, "service", "NLog.config")));
                 using (var archive = ZipFile.Read(zip, new ReadOptions { Encoding = Encoding.GetEncoding("Shift_JIS") }))
                 {
@@ -62,7 +63,8 @@ namespace Tests
             {
                 Directory.Delete(root, true);
                 Directory.Delete(work, true);
-                if (Directory.Exists(zipBase)) Directory.Delete(zipBase, true);
+                if (File.Exists(zip)) File.Delete(zip);
+                foreach (var folder in madeFolders.Where(Directory.Exists)) Directory.Delete(folder, true);
             }
         }
     }
