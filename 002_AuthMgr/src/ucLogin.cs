@@ -5,7 +5,6 @@ using DeskTopTimerecorder.Entity;
 using DeskTopTimerecorder.Utility;
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Security.Principal;
 using System.Windows.Forms;
@@ -15,63 +14,31 @@ namespace AuthMgr
     /// <summary>
     /// ログイン画面。Windowsログイン(ucWindowsLogin)の後、初回ログインではサーバのアカウントでログインする。
     /// </summary>
-    public class ucLogin : UserControl
+    public partial class ucLogin : UserControl
     {
+        /// <summary>
+        /// ログイン後の認証情報の同期
+        /// </summary>
         public event ValidatedLogin ValidatedLogin;
+        /// <summary>
+        /// プロキシ設定画面の表示
+        /// </summary>
         public event ShowSettings ShowSettings;
+        /// <summary>
+        /// ライセンス情報画面の表示
+        /// </summary>
         public event ShowLicenseInformation ShowLicenseInformation;
+        /// <summary>
+        /// メニュー画面の表示
+        /// </summary>
         public event ActivePanelDelegate ActivePanelDelegateEvent;
 
-        private readonly PictureBox pbLogo = new PictureBox();
-        private readonly ucWindowsLogin ucWindowsLogin = new ucWindowsLogin();
-        private readonly Panel pnlWebLogin = new Panel();
-        private readonly Label lblWebLoginGuide = new Label();
-        private readonly Label lblCompanyCode = new Label();
-        private readonly Label lblUserCode = new Label();
-        private readonly Label lblPassword = new Label();
-        private readonly TextBox txtCompanyCode = new TextBox();
-        private readonly TextBox txtUserCode = new TextBox();
-        private readonly TextBox txtPassword = new TextBox();
-        private readonly Button btnWebLogin = new Button();
-        private readonly LinkLabel lnkSettings = new LinkLabel();
-        private readonly LinkLabel lnkLicenseInformation = new LinkLabel();
-
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
         public ucLogin()
         {
-            pbLogo.SetBounds(236, 60, 320, 52);
-            pbLogo.Image = Properties.Resources.img_headerlogo;
-            ucWindowsLogin.Location = new Point(186, 160);
-            ucWindowsLogin.Name = "ucWindowsLogin";
-            pnlWebLogin.SetBounds(186, 160, 420, 244);
-            pnlWebLogin.Name = "pnlWebLogin";
-            pnlWebLogin.Visible = false;
-            lblWebLoginGuide.SetBounds(0, 0, 420, 36);
-            int top = 44;
-            foreach (var row in new[] { Tuple.Create(lblCompanyCode, txtCompanyCode, "txtCompanyCode"), Tuple.Create(lblUserCode, txtUserCode, "txtUserCode"), Tuple.Create(lblPassword, txtPassword, "txtPassword") })
-            {
-                row.Item1.SetBounds(0, top + 4, 140, 24);
-                row.Item2.SetBounds(150, top, 270, 24);
-                row.Item2.Name = row.Item3;
-                pnlWebLogin.Controls.Add(row.Item1);
-                pnlWebLogin.Controls.Add(row.Item2);
-                top += 40;
-            }
-            txtPassword.UseSystemPasswordChar = true;
-            btnWebLogin.SetBounds(150, top + 8, 270, 36);
-            btnWebLogin.Name = "btnWebLogin";
-            btnWebLogin.Click += btnWebLogin_Click;
-            pnlWebLogin.Controls.AddRange(new Control[] { lblWebLoginGuide, btnWebLogin });
-            lnkSettings.SetBounds(186, 430, 200, 24);
-            lnkSettings.Name = "lnkSettings";
-            lnkSettings.LinkClicked += (s, e) => ShowSettings(this, e);
-            lnkLicenseInformation.SetBounds(406, 430, 200, 24);
-            lnkLicenseInformation.Name = "lnkLicenseInformation";
-            lnkLicenseInformation.LinkClicked += (s, e) => ShowLicenseInformation(this, e);
-            Controls.AddRange(new Control[] { pbLogo, ucWindowsLogin, pnlWebLogin, lnkSettings, lnkLicenseInformation });
-
-            ucWindowsLogin.ValidatedWindowsLogin += ucWindowsLogin_ValidatedWindowsLogin;
-            ucWindowsLogin.ActivePanelDelegateEvent += () => ActivePanelDelegateEvent();
-            ucWindowsLogin.WebLoginDelegateEvent += showWebLogin;
+            InitializeComponent();
         }
 
         /// <summary>
@@ -84,7 +51,7 @@ namespace AuthMgr
             lblCompanyCode.Text = Common.GetMessage("01036");
             lblUserCode.Text = Common.GetMessage("01037");
             lblPassword.Text = Common.GetMessage("01038");
-            btnWebLogin.Text = Common.GetMessage("01031");
+            btnWebLogin.DefaultText = Common.GetMessage("01031");
             lnkSettings.Text = Common.GetMessage("01040");
             lnkLicenseInformation.Text = Common.GetMessage("01041");
         }
@@ -92,27 +59,68 @@ namespace AuthMgr
         /// <summary>
         /// Windowsログイン後: 保存済みのユーザーがあれば認証へ、無ければ(初回ログイン)サーバのログインへ
         /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        /// <returns>遷移先</returns>
         private WindowsLoginAction ucWindowsLogin_ValidatedWindowsLogin(object sender, EventArgs e)
         {
-            var userDTO = CommonUtility.sidToUserDTO(CommonUtility.GetUserSid(WindowsIdentity.GetCurrent()).Value);
-            Common.IsFirstLogin = userDTO == null;
-            if (Common.IsFirstLogin)
+            try
             {
-                return WindowsLoginAction.WEB_LOGIN;
+                var userDTO = CommonUtility.sidToUserDTO(CommonUtility.GetUserSid(WindowsIdentity.GetCurrent()).Value);
+                Common.IsFirstLogin = userDTO == null;
+                if (Common.IsFirstLogin)
+                {
+                    return WindowsLoginAction.WEB_LOGIN;
+                }
+                Settings.UserDTO = userDTO;
+                // セッション(OTPの登録に使う)を取得する。失敗してもメッセージは出さずに続ける
+                loginToServer(userDTO, false);
+                return ValidatedLogin(this, e) ? WindowsLoginAction.AUTH : WindowsLoginAction.WINDOWS_LOGIN;
             }
-            Settings.UserDTO = userDTO;
-            // セッション(OTPの登録に使う)を取得する。失敗してもメッセージは出さずに続ける
-            loginToServer(userDTO, false);
-            return ValidatedLogin(this, e) ? WindowsLoginAction.AUTH : WindowsLoginAction.WINDOWS_LOGIN;
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+            return WindowsLoginAction.WINDOWS_LOGIN;
         }
 
-        private void showWebLogin()
+        /// <summary>
+        /// 認証済み: メニュー画面へ
+        /// </summary>
+        private void ucWindowsLogin_ActivePanelDelegateEvent()
         {
-            ucWindowsLogin.Visible = false;
-            pnlWebLogin.Visible = true;
-            txtCompanyCode.Focus();
+            try
+            {
+                ActivePanelDelegateEvent();
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
         }
 
+        /// <summary>
+        /// 初回ログイン: サーバのアカウントの入力を表示する
+        /// </summary>
+        private void ucWindowsLogin_WebLoginDelegateEvent()
+        {
+            try
+            {
+                ucWindowsLogin.Visible = false;
+                pnlWebLogin.Visible = true;
+                txtCompanyCode.Focus();
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
+        /// 初回ログインのボタン押下: サーバにログインし、ユーザー情報を保存して認証情報を同期する
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
         private void btnWebLogin_Click(object sender, EventArgs e)
         {
             try
@@ -157,8 +165,45 @@ namespace AuthMgr
         }
 
         /// <summary>
+        /// プロキシ設定のリンク押下
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        private void lnkSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                ShowSettings(this, e);
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
+        /// ライセンス情報のリンク押下
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        private void lnkLicenseInformation_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                ShowLicenseInformation(this, e);
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
         /// サーバにログインし、ユーザー情報とセッションIDを設定する
         /// </summary>
+        /// <param name="userDTO">ログインするユーザー</param>
+        /// <param name="showMessage">失敗をメッセージで知らせるか</param>
+        /// <returns>ログインできたか</returns>
         private bool loginToServer(UserDTO userDTO, bool showMessage)
         {
             var network = new NetworkController(Settings.SettingDTO);

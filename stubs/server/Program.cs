@@ -127,8 +127,16 @@ namespace ServerStandIn
             }
             var bytes = File.ReadAllBytes(path);
             context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (IOException)
+            {
+                // the client stopped the download (AuthMgr's cancel): the headers are sent, so no status can follow
+                context.Response.Abort();
+            }
         }
 
         /// <summary>The reply to one servlet POST, as the query-string text that NetworkController parses.</summary>

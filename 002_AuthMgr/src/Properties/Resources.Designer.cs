@@ -1,36 +1,92 @@
 namespace AuthMgr.Properties {
     using System;
-
+    
+    
     /// <summary>
-    ///   AuthMgr の画像リソース
+    ///   指定された型のローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラス。
     /// </summary>
+    // このクラスは StronglyTypedResourceBuilder クラスが ResGen
+    // または Visual Studio のようなツールを使用して自動生成されました。
+    // メンバーを追加または削除するには、.ResX ファイルを編集して、/str オプションと共に
+    // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Resources {
-
+        
         private static global::System.Resources.ResourceManager resourceMan;
-
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   このクラスで使用されているキャッシュされた ResourceManager インスタンスを返します。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    resourceMan = new global::System.Resources.ResourceManager("AuthMgr.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AuthMgr.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
                 }
                 return resourceMan;
             }
         }
-
-        internal static System.Drawing.Bitmap img_headerlogo {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("img_headerlogo"); }
+        
+        /// <summary>
+        ///   このリソース クラスを使用して、すべての Resource.resx リソース エントリに対する現在のスレッドの CurrentUICulture プロパティをオーバーライドします。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
         }
-
+        
+        /// <summary>
+        ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
+        /// </summary>
         internal static System.Drawing.Bitmap ic_back {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ic_back"); }
+            get {
+                object obj = ResourceManager.GetObject("ic_back", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
-
-        internal static System.Drawing.Bitmap img_arrow {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("img_arrow"); }
-        }
-
+        
+        /// <summary>
+        ///   System.Drawing.Icon 型のローカライズされたリソースを検索します。
+        /// </summary>
         internal static System.Drawing.Icon ic_logo {
-            get { return (System.Drawing.Icon)ResourceManager.GetObject("ic_logo"); }
+            get {
+                object obj = ResourceManager.GetObject("ic_logo", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_arrow {
+            get {
+                object obj = ResourceManager.GetObject("img_arrow", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_headerlogo {
+            get {
+                object obj = ResourceManager.GetObject("img_headerlogo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
     }
 }

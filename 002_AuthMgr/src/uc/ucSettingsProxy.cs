@@ -11,51 +11,29 @@ namespace AuthMgr.uc
     /// <summary>
     /// プロキシ設定画面。保存すると config_user2 (暗号化した UserConfig) に書き、以後の通信に使う。
     /// </summary>
-    public class ucSettingsProxy : UserControl
+    public partial class ucSettingsProxy : UserControl
     {
+        /// <summary>
+        /// ログイン画面へ戻る
+        /// </summary>
         public event BackTitle BackTitle;
 
-        private readonly Label lblTitle = new Label();
-        private readonly RadioButton rbDirect = new RadioButton { Name = "rbDirect" };
-        private readonly RadioButton rbDefault = new RadioButton { Name = "rbDefault" };
-        private readonly RadioButton rbCustom = new RadioButton { Name = "rbCustom" };
-        private readonly Label lblHost = new Label();
-        private readonly TextBox txtHost = new TextBox { Name = "txtHost" };
-        private readonly Label lblPort = new Label();
-        private readonly NumericUpDown numPort = new NumericUpDown { Name = "numPort", Maximum = 65535 };
-        private readonly CheckBox chkNeedLogin = new CheckBox { Name = "chkNeedLogin" };
-        private readonly Label lblAccount = new Label();
-        private readonly TextBox txtAccount = new TextBox { Name = "txtAccount" };
-        private readonly Label lblPassword = new Label();
-        private readonly TextBox txtPassword = new TextBox { Name = "txtPassword", UseSystemPasswordChar = true };
-        private readonly Button btnSave = new Button { Name = "btnSave" };
-        private readonly Button btnBack = new Button { Name = "btnBack" };
+        /// <summary>
+        /// 表示中の更新設定(プロキシと一緒に保存し直す)
+        /// </summary>
         private UpdateSetting update = new UpdateSetting();
 
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
         public ucSettingsProxy()
         {
-            lblTitle.SetBounds(40, 24, 700, 28);
-            rbDirect.SetBounds(60, 64, 600, 24);
-            rbDefault.SetBounds(60, 92, 600, 24);
-            rbCustom.SetBounds(60, 120, 600, 24);
-            lblHost.SetBounds(90, 156, 140, 24);
-            txtHost.SetBounds(240, 152, 300, 24);
-            lblPort.SetBounds(90, 188, 140, 24);
-            numPort.SetBounds(240, 184, 100, 24);
-            chkNeedLogin.SetBounds(90, 220, 500, 24);
-            lblAccount.SetBounds(120, 252, 110, 24);
-            txtAccount.SetBounds(240, 248, 300, 24);
-            lblPassword.SetBounds(120, 284, 110, 24);
-            txtPassword.SetBounds(240, 280, 300, 24);
-            btnSave.SetBounds(240, 330, 140, 36);
-            btnBack.SetBounds(400, 330, 140, 36);
-            rbCustom.CheckedChanged += (s, e) => enableControls();
-            chkNeedLogin.CheckedChanged += (s, e) => enableControls();
-            btnSave.Click += btnSave_Click;
-            btnBack.Click += (s, e) => BackTitle(this, e);
-            Controls.AddRange(new Control[] { lblTitle, rbDirect, rbDefault, rbCustom, lblHost, txtHost, lblPort, numPort, chkNeedLogin, lblAccount, txtAccount, lblPassword, txtPassword, btnSave, btnBack });
+            InitializeComponent();
         }
 
+        /// <summary>
+        /// ラベルテキスト設定
+        /// </summary>
         public void setText()
         {
             lblTitle.Text = Common.GetMessage("07001");
@@ -74,6 +52,7 @@ namespace AuthMgr.uc
         /// <summary>
         /// 現在のプロキシ設定を表示する
         /// </summary>
+        /// <param name="settingDTO">現在の設定</param>
         public void assignValues(SettingDTO settingDTO)
         {
             var proxy = settingDTO.Proxy ?? new ProxySetting();
@@ -89,12 +68,54 @@ namespace AuthMgr.uc
             enableControls();
         }
 
+        /// <summary>
+        /// 指定のプロキシを使うときだけ入力欄を有効にする
+        /// </summary>
         private void enableControls()
         {
             txtHost.Enabled = numPort.Enabled = chkNeedLogin.Enabled = rbCustom.Checked;
             txtAccount.Enabled = txtPassword.Enabled = rbCustom.Checked && chkNeedLogin.Checked;
         }
 
+        /// <summary>
+        /// 「指定のプロキシ」の切替
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        private void rbCustom_CheckedChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                enableControls();
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
+        /// 「認証が必要」の切替
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        private void chkNeedLogin_CheckedChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                enableControls();
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
+        /// 保存ボタン押下: 設定を保存してログイン画面へ戻る
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
         private void btnSave_Click(object sender, EventArgs e)
         {
             try
@@ -110,6 +131,23 @@ namespace AuthMgr.uc
                 CommonUtility.MakeXMLDataFileFromDTO(config, Path.Combine(CommonUtility.GetCommonDataFolder("config"), "config_user2"));
                 Settings.SettingDTO.Proxy = config.Proxy;
                 CommonUtility.Alert(this, Common.GetMessage("07011"));
+                BackTitle(this, e);
+            }
+            catch (Exception ex)
+            {
+                ExUtil.ExecuteExProc(ex, this);
+            }
+        }
+
+        /// <summary>
+        /// 戻るボタン押下
+        /// </summary>
+        /// <param name="sender">送信元オブジェクト</param>
+        /// <param name="e">イベントデータ</param>
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            try
+            {
                 BackTitle(this, e);
             }
             catch (Exception ex)

@@ -41,6 +41,9 @@ namespace NorvoZo
         private SessionCollector collector;
         private Timer resendTimer;
 
+        /// <summary>
+        /// サービス開始。時刻管理を始め、セッションの収集と起動前イベントの送信、再送タイマーを開始する
+        /// </summary>
         public void Start()
         {
             writeLog(LogLevel.Info, "Service Start.");
@@ -59,6 +62,9 @@ namespace NorvoZo
             resendTimer = new Timer(state => SendCache(), null, RESEND_TICK, RESEND_TICK);
         }
 
+        /// <summary>
+        /// サービス停止。セッションの収集と再送タイマーを止める
+        /// </summary>
         public void Stop()
         {
             collector.Stop();

@@ -10,10 +10,22 @@ namespace dravaNix
     /// </summary>
     public class DBController
     {
+        /// <summary>
+        /// 保存ファイルの排他用
+        /// </summary>
         private static readonly object fileLock = new object();
+        /// <summary>
+        /// 設定一覧の XML シリアライザ
+        /// </summary>
         private static readonly XmlSerializer serializer = new XmlSerializer(typeof(List<ServiceSetting>));
+        /// <summary>
+        /// 保存ファイルのパス
+        /// </summary>
         private readonly string filePath = Path.Combine(CommonUtility.GetCommonDataFolder("db"), "ServiceSetting.xml");
 
+        /// <summary>
+        /// 保存されている設定を返す。保存が無ければ空の一覧
+        /// </summary>
         public List<ServiceSetting> getServiceSetting()
         {
             lock (fileLock)
@@ -44,9 +56,18 @@ namespace dravaNix
         }
     }
 
+    /// <summary>
+    /// サービス設定の項目
+    /// </summary>
     public class ServiceSetting
     {
+        /// <summary>
+        /// 設定名
+        /// </summary>
         public string Name { get; set; }
+        /// <summary>
+        /// 設定値
+        /// </summary>
         public string Value { get; set; }
     }
 }

@@ -11,10 +11,22 @@ namespace DeskTopTimerecorder.Utility
     /// </summary>
     public class TimeManager
     {
+        /// <summary>
+        /// 時刻の取得元
+        /// </summary>
         public enum TimeStatus
         {
+            /// <summary>
+            /// NTPサーバ
+            /// </summary>
             NTP,
+            /// <summary>
+            /// サーバの時刻
+            /// </summary>
             SERVER,
+            /// <summary>
+            /// 端末時刻
+            /// </summary>
             LOCAL
         }
 
@@ -28,6 +40,11 @@ namespace DeskTopTimerecorder.Utility
 
         public TimeStatus UseTimeStatus { get; private set; } = TimeStatus.LOCAL;
 
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="localServiceDTO">NTPサーバ名を持つローカルサービス設定(null なら NTP を使わない)</param>
+        /// <param name="settingDTO">サーバの接続設定(null ならサーバ時刻を使わない)</param>
         public TimeManager(LocalServiceDTO localServiceDTO, SettingDTO settingDTO)
         {
             _localServiceDTO = localServiceDTO;
