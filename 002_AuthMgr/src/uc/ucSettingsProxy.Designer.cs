@@ -133,7 +133,7 @@ namespace AuthMgr.uc
             this.chkNeedLogin.Size = new System.Drawing.Size(500, 28);
             this.chkNeedLogin.TabIndex = 6;
             this.chkNeedLogin.Text = "chkNeedLogin";
-            this.chkNeedLogin.CheckedChanged += new System.EventHandler(this.chkNeedLogin_CheckedChanged);
+            this.chkNeedLogin.CheckedChanged += new System.EventHandler(this.rbCustom_CheckedChanged);
             // 
             // lblAccount
             // 

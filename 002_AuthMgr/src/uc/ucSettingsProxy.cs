@@ -78,28 +78,11 @@ namespace AuthMgr.uc
         }
 
         /// <summary>
-        /// 「指定のプロキシ」の切替
+        /// 「指定のプロキシ」と「認証が必要」の切替
         /// </summary>
         /// <param name="sender">送信元オブジェクト</param>
         /// <param name="e">イベントデータ</param>
         private void rbCustom_CheckedChanged(object sender, EventArgs e)
-        {
-            try
-            {
-                enableControls();
-            }
-            catch (Exception ex)
-            {
-                ExUtil.ExecuteExProc(ex, this);
-            }
-        }
-
-        /// <summary>
-        /// 「認証が必要」の切替
-        /// </summary>
-        /// <param name="sender">送信元オブジェクト</param>
-        /// <param name="e">イベントデータ</param>
-        private void chkNeedLogin_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
