@@ -20,6 +20,7 @@ namespace Tests
                 authLib.EncryptStringToFile("secret パスワード", file);
                 Assert.NotEqual("secret パスワード", File.ReadAllText(file));
                 Assert.Equal("secret パスワード", authLib.DecryptFileToString(file));
+                Assert.Equal("secret パスワード", AdaptedEncrypter.GetDecryptString(AdaptedEncrypter.GetEncryptString("secret パスワード")));
 
                 new AesEncrypter().EncryptStringToFile("legacy", file);
                 Assert.Equal("legacy", authLib.DecryptFileToString(file));

@@ -234,8 +234,8 @@ namespace ServerStandIn
             {
                 return Error(904, "invalid parameter");
             }
-            // otpkey arrives AES-encrypted and Base64 ('+' may have become ' ' on the way)
-            user.SetAttributeValue("OtpKey", form["register_type"] == "1" ? AesEncrypter.GetDecryptString(form["otpkey"].Replace(' ', '+')) : "");
+            // otpkey arrives AES-encrypted and Base64
+            user.SetAttributeValue("OtpKey", form["register_type"] == "1" ? AesEncrypter.GetDecryptString(form["otpkey"]) : "");
             _data.Save(_dataFile);
             return "res=1";
         }

@@ -111,8 +111,8 @@ namespace AuthLib
         {
             return new List<AuthSetter> {
                 new AuthSetter(string.Empty, string.Empty),
-                new AuthSetter(AuthKey.PW, authName.pw),
-                new AuthSetter(AuthKey.OTP, authName.otp)
+                new AuthSetter(AuthKey.PW, I18n.GetMessage("503")),
+                new AuthSetter(AuthKey.OTP, I18n.GetMessage("505"))
             };
         }
 

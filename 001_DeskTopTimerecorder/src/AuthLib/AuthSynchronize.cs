@@ -37,7 +37,7 @@ namespace AuthLib
             }
             finally
             {
-                myLockObject.Dispose();
+                myLockObject?.Dispose();
                 myLockObject = null;
             }
 

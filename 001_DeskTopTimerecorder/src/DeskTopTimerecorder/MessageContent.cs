@@ -175,16 +175,14 @@ namespace DeskTopTimerecorder
             sb.Append("  .detail_link {");
             sb.Append("      padding       : 0; ");
             sb.Append("      font-size     : 13px; ");
-            // This line sets font-size to a color value, so in practice the link color comes from
-            // the :link rule below.
-            sb.Append(string.Format("      font-size     : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkColor)));
+            sb.Append(string.Format("      color         : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkColor)));
             sb.Append("  }");
-            // The pseudo-class rules follow the .detail_link rule, so their colors take precedence
-            // when they apply.
+            // The pseudo-class rules follow the .detail_link rule in link, visited, hover, active
+            // order, so hover and active win over link and visited when they apply.
+            sb.Append("  .detail_link:link    { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkColor)) + " } ");
+            sb.Append("  .detail_link:visited { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkVisitedColor)) + " } ");
             sb.Append("  .detail_link:hover   { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkHoverColor)) + " } ");
             sb.Append("  .detail_link:active  { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkActiveColor)) + " } ");
-            sb.Append("  .detail_link:visited { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkVisitedColor)) + " } ");
-            sb.Append("  .detail_link:link    { " + string.Format(" color : {0}; ", ColorTranslator.ToHtml(_theme.SystemMessageLinkColor)) + " } ");
 
             return sb.ToString();
         }

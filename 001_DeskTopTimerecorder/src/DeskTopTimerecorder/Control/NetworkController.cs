@@ -61,7 +61,7 @@ namespace DeskTopTimerecorder.Control
             BIOCA_ERROR_INVALID_UNEXPECTED = 999,
         }
 
-        [DllImport("wininet.dll")]
+        [DllImport("wininet.dll", SetLastError = true)]
         private static extern bool InternetGetConnectedState(out int lpdwFlags, int dwReserved);
 
         /// <summary>
@@ -189,14 +189,14 @@ namespace DeskTopTimerecorder.Control
                 param.Add("cv", "1.0");
                 param.Add("qc", this.getQueryCount());
                 param.Add("id", userDTO.UserCode);
-                // Passwords are URL-encoded so that '&', '=' or '+' in them do not break the form
-                // body. The other values are inserted as they are.
-                param.Add("pw", HttpUtility.UrlEncode(userDTO.Password));
+                // GetQueryString URL-encodes every value, so '&', '=' or '+' in them do not break
+                // the form body.
+                param.Add("pw", userDTO.Password);
                 param.Add("cid", "c202");
                 param.Add("osver", this.getOsVersion());
                 param.Add("cliv", version);
                 param.Add("telledex_account", userDTO.telledexAccount);
-                param.Add("telledex_password", HttpUtility.UrlEncode(userDTO.telledexPassword));
+                param.Add("telledex_password", userDTO.telledexPassword);
                 return this.ConnectServletReturnByDictionarySync(param, "/login/auth_by_password_sp", 0);
             }
             catch (Exception ex)
@@ -479,7 +479,7 @@ namespace DeskTopTimerecorder.Control
                 {
                     _sb.Append("&");
                 }
-                _sb.Append(item.Key + "=" + item.Value);
+                _sb.Append(item.Key + "=" + HttpUtility.UrlEncode(item.Value));
                 index++;
             }
             return _sb.ToString();
@@ -508,7 +508,7 @@ namespace DeskTopTimerecorder.Control
                 {
                     _sb.Append("&");
                 }
-                _sb.Append(item.Item1 + "=" + item.Item2);
+                _sb.Append(item.Item1 + "=" + HttpUtility.UrlEncode(item.Item2));
                 index++;
             }
             return _sb.ToString();
@@ -547,8 +547,6 @@ namespace DeskTopTimerecorder.Control
                     }
 
                     HttpStatusCode statusCode = response.StatusCode;
-                    // There is no res key on this path, so CheckConnectStatus rejects even a
-                    // successful download unless the server also returns something that sets res.
                     result.Add("http_status_code", ((int)statusCode).ToString());
 
                     if (response.StatusCode == HttpStatusCode.OK)
@@ -573,6 +571,8 @@ namespace DeskTopTimerecorder.Control
                                 }
                             }
                         }
+                        // 保存できたのでCheckConnectStatusが成功と判定できるようresを付ける
+                        result.Add("res", "1");
                     }
                 }
             }
@@ -1382,12 +1382,16 @@ namespace DeskTopTimerecorder.Control
                 {
                     encode = Encoding.UTF8;
                 }
-                Byte[] params_ = encode.GetBytes(url);
-                request.ContentLength = params_.Length;
-
-                using (Stream stream = request.GetRequestStream())
+                // GETは本文なし、それ以外はURLのクエリ部分をフォームの本文として送る
+                if (request.Method != "GET")
                 {
-                    stream.Write(params_, 0, params_.Length);
+                    Byte[] params_ = encode.GetBytes(new Uri(url).Query.TrimStart('?'));
+                    request.ContentLength = params_.Length;
+
+                    using (Stream stream = request.GetRequestStream())
+                    {
+                        stream.Write(params_, 0, params_.Length);
+                    }
                 }
 
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
@@ -1413,12 +1417,14 @@ namespace DeskTopTimerecorder.Control
                     }
                 }
             }
-            catch (WebException)
+            catch (WebException ex)
             {
+                ErrorLogger.WriteErrorLog(ex);
                 return null;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorLogger.WriteErrorLog(ex);
                 return null;
             }
             return result;
@@ -1826,9 +1832,9 @@ namespace DeskTopTimerecorder.Control
                 parameters.Add(Tuple.Create<string, string>("qc", this.getQueryCount()));
                 parameters.Add(Tuple.Create<string, string>("cid", "c101"));
                 parameters.Add(Tuple.Create<string, string>("uid", userDTO.UserId.ToString()));
-                parameters.Add(Tuple.Create<string, string>("pw", HttpUtility.UrlEncode(userDTO.Password)));
+                parameters.Add(Tuple.Create<string, string>("pw", userDTO.Password));
                 parameters.Add(Tuple.Create<string, string>("telledex_account", userDTO.telledexAccount));
-                parameters.Add(Tuple.Create<string, string>("telledex_password", HttpUtility.UrlEncode(userDTO.telledexPassword)));
+                parameters.Add(Tuple.Create<string, string>("telledex_password", userDTO.telledexPassword));
 
                 return this.ConnectServletReturnByDictionarySync(parameters, "/user/get_credentials", 0);
             }
@@ -1853,10 +1859,10 @@ namespace DeskTopTimerecorder.Control
                 parameters.Add("cv", "1.0");
                 parameters.Add("qc", this.getQueryCount());
                 parameters.Add("uid", userDTO.UserId.ToString());
-                parameters.Add("pw", HttpUtility.UrlEncode(userDTO.Password));
+                parameters.Add("pw", userDTO.Password);
                 parameters.Add("cid", AuthLib.AuthSetter.GetCredentialTypeName("otp"));
                 parameters.Add("telledex_account", userDTO.telledexAccount);
-                parameters.Add("telledex_password", HttpUtility.UrlEncode(userDTO.telledexPassword));
+                parameters.Add("telledex_password", userDTO.telledexPassword);
 
                 // No session id is sent. The password and account credentials stand in for it.
                 return this.ConnectServletReturnByDictionary(parameters, "/user/get_otpkey");
@@ -1879,7 +1885,7 @@ namespace DeskTopTimerecorder.Control
             parameters.Add("sid", AuthLib.Settings.SessionId);
             parameters.Add("uid", userId.ToString());
             parameters.Add("cid", AuthLib.AuthSetter.GetCredentialTypeName("otp"));
-            parameters.Add("otpkey", HttpUtility.UrlEncode(otpKey));
+            parameters.Add("otpkey", otpKey);
             // register_type 1 stores the key. DropOtpKey sends 0 to the same page to remove it.
             parameters.Add("register_type", "1");
 
@@ -2022,9 +2028,9 @@ namespace DeskTopTimerecorder.Control
                 parameters.Add("cv", "1.0");
                 parameters.Add("qc", this.getQueryCount());
                 parameters.Add("uid", userDTO.UserId.ToString());
-                parameters.Add("pw", HttpUtility.UrlEncode(userDTO.Password));
+                parameters.Add("pw", userDTO.Password);
                 parameters.Add("telledex_account", userDTO.telledexAccount);
-                parameters.Add("telledex_password", HttpUtility.UrlEncode(userDTO.telledexPassword));
+                parameters.Add("telledex_password", userDTO.telledexPassword);
 
                 return this.ConnectServletReturnByDictionary(parameters, "/user/get_authconfig");
             }

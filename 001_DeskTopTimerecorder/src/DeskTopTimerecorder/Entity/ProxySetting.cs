@@ -26,56 +26,55 @@ namespace DeskTopTimerecorder.Entity
         public event EventHandler PortChanged = null;
         public event EventHandler Changed = null;
         /// <summary>
-        /// Changed is raised only when the specific event has a subscriber; a listener on Changed
-        /// alone never hears about field changes.
+        /// Changed follows the specific event, whether or not that event has a subscriber.
         /// </summary>
         private void FireMethodChanged()
         {
             if (this.MethodChanged != null)
             {
                 this.MethodChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FireNeedLoginChanged()
         {
             if (this.NeedLoginChanged != null)
             {
                 this.NeedLoginChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FireAccountChanged()
         {
             if (this.AccountChanged != null)
             {
                 this.AccountChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FirePasswordChanged()
         {
             if (this.PasswordChanged != null)
             {
                 this.PasswordChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FireHostChanged()
         {
             if (this.HostChanged != null)
             {
                 this.HostChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FirePortChanged()
         {
             if (this.PortChanged != null)
             {
                 this.PortChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FireChanged()
         {

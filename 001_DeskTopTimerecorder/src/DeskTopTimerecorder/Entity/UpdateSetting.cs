@@ -19,12 +19,12 @@ namespace DeskTopTimerecorder.Entity
         public event EventHandler Changed = null;
         private void FireProtocolChanged()
         {
-            // Changed follows ProtocolChanged only when ProtocolChanged has a subscriber.
+            // Changed follows ProtocolChanged, whether or not ProtocolChanged has a subscriber.
             if (this.ProtocolChanged != null)
             {
                 this.ProtocolChanged(this, EventArgs.Empty);
-                this.FireChanged();
             }
+            this.FireChanged();
         }
         private void FireChanged()
         {

@@ -982,9 +982,12 @@ namespace DeskTopTimerecorder.Utility
             Image result = null;
             using (var fs = new System.IO.FileStream(filename, System.IO.FileMode.Open, FileAccess.Read))
             {
-                // Reading through a stream that is closed right after avoids leaving the file
+                // A copy of the decoded image no longer needs the stream, so the file is not left
                 // locked, which Image.FromFile would do.
-                result = Image.FromStream(fs);
+                using (var image = Image.FromStream(fs))
+                {
+                    result = new Bitmap(image);
+                }
             }
             return result;
         }
