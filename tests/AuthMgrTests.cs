@@ -96,6 +96,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ALoginWhoseSyncFailsLetsTheLockGoForTheNextAttempt()
+        {
+            _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "old-pass", "old-token");
+            WindowsLogin("windows-pass");
+            Assert.False(Find<Control>("ucMenu").Visible);
+
+            _standIns.WriteUsr(_standIns.CurrentSid, "demo", "taro", 1001, "taro-pass", "sync-1001");
+            WindowsLogin("windows-pass");
+            Assert.True(Find<Control>("ucMenu").Visible);
+        }
+
+        [Fact]
         public void WrongWindowsPasswordStaysOnTheLoginPanel()
         {
             WindowsLogin("not-the-password");
@@ -196,6 +208,10 @@ namespace Tests
             _form.Close();
             Assert.True(warned);
             Assert.True(_form.Visible);
+            using (var other = new CredentialLock(_standIns.CurrentSid))
+            {
+                Assert.False(other.WaitOne(1000, false));
+            }
 
             // with the OTP key stored, no warning comes and the window closes
             warned = false;
@@ -239,6 +255,10 @@ namespace Tests
             Assert.Equal(DeskTopTimerecorder.Entity.ProxySetting.ProxyMethod.Custom, saved.Method);
             Assert.Equal("proxy.example", saved.Host);
             Assert.Equal(8080, saved.Port);
+            var changed = false;
+            saved.Changed += (sender, e) => changed = true;
+            saved.Host = "other.example";
+            Assert.True(changed);
         }
 
         [Fact]
@@ -269,6 +289,8 @@ namespace Tests
             File.WriteAllText(Path.Combine(files, "version.txt"), "9.0.0.0");
             Assert.False((bool)check.Invoke(null, new object[] { _form }));
             Assert.Equal("setup of 9.0", File.ReadAllText(setup));
+            var url = "http://127.0.0.1:" + _standIns.Port + "/update/setup.exe";
+            Assert.Equal("setup.exe", new DeskTopTimerecorder.Control.NetworkController(Settings.SettingDTO).DownloadFile(url, setup));
 
             File.Delete(setup);
             File.WriteAllText(Path.Combine(files, "version.txt"), typeof(frmMain).Assembly.GetName().Version.ToString());

@@ -30,14 +30,16 @@ namespace AuthMgr
             object[] downloadParam = new object[] { host, userName, password, fromFilePath, toFilePath };
 
             // The dialog is assigned before ShowDialog so transfer events raised on the worker can
-            // find it.
-            dialog = new frmDialog(Common.GetMessage("06009"));
-            dialog.Func = Tuple.Create(downloadDelegate as Delegate, downloadParam);
-            dialog.ProgBarStyle = System.Windows.Forms.ProgressBarStyle.Continuous;
-            dialog.EnableLabel = true;
-            dialog.EnableCancel = true;
-            // Returns true only when the dialog closes with OK.
-            return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            // find it, and disposed once it has closed.
+            using (dialog = new frmDialog(Common.GetMessage("06009")))
+            {
+                dialog.Func = Tuple.Create(downloadDelegate as Delegate, downloadParam);
+                dialog.ProgBarStyle = System.Windows.Forms.ProgressBarStyle.Continuous;
+                dialog.EnableLabel = true;
+                dialog.EnableCancel = true;
+                // Returns true only when the dialog closes with OK.
+                return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            }
         }
 
         /// <summary>

@@ -40,6 +40,8 @@ namespace AuthMgr
             // ＵＩスレッド以外でファイル転送する
             Func<string, IWebProxy, string, string, bool> downloadDelegate = FileTransfer;
             object[] downloadParam = new object[] { host, webProxy, fromFilePath, toFilePath };
+            // The wait handle is disposed with the dialog, once the download has ended.
+            using (fileEvent)
             using (dialog = new frmDialog(Common.GetMessage("06009")))
             {
                 dialog.Func = Tuple.Create(downloadDelegate as Delegate, downloadParam);

@@ -37,8 +37,11 @@ namespace AuthMgr
             }
 
             // HMAC-SHA1で文字列を生成
-            HMACSHA1 hmacsha1 = new HMACSHA1(StringConverter.ToByteArray(secretKey));
-            byte[] encryptedBytes = hmacsha1.ComputeHash(plainBytes);
+            byte[] encryptedBytes;
+            using (HMACSHA1 hmacsha1 = new HMACSHA1(StringConverter.ToByteArray(secretKey)))
+            {
+                encryptedBytes = hmacsha1.ComputeHash(plainBytes);
+            }
 
             // DynamicTruncation
             int offset = encryptedBytes[19] & 0xf;

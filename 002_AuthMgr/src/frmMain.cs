@@ -201,7 +201,6 @@ namespace AuthMgr
                             else
                             {
                                 ErrorLogger.WriteErrorLog("Timeout Mutex.");
-                                CommonUtility.AlertError(this, Common.GetMessage(ERR_MSG_SYNC_CRED));
                             }
 
                             // Signalled on success and on timeout alike, so the waiting handler
@@ -218,7 +217,6 @@ namespace AuthMgr
                         catch (Exception ex)
                         {
                             ErrorLogger.WriteErrorLog(ex);
-                            CommonUtility.AlertError(this, Common.GetMessage(ERR_MSG_SYNC_CRED));
                             // Also signals on failure, so the handler does not sit out its full
                             // 240000 ms wait.
                             eMutex.Set();
@@ -248,9 +246,18 @@ namespace AuthMgr
                     eMutex.Reset();
                     if (getMutex)
                     {
-                        // Data is synced only while this user's lock is held. If the lock was not
-                        // obtained, ret stays false and the task has already shown the alert.
+                        // Data is synced only while this user's lock is held. A failed sync lets
+                        // the lock go, so the next login attempt can take it again.
                         ret = this.syncAuthData(this);
+                        if (!ret)
+                        {
+                            this.releaseMutex.Set();
+                        }
+                    }
+                    else
+                    {
+                        // The alert for a lock that was not obtained is shown here, on the UI thread.
+                        CommonUtility.AlertError(this, Common.GetMessage(ERR_MSG_SYNC_CRED));
                     }
                 }
                 catch (Exception ex)
@@ -439,9 +446,6 @@ namespace AuthMgr
         {
             try
             {
-                // Set before the early returns, so every close path lets the login task release
-                // the lock.
-                this.releaseMutex.Set();
                 // When an update is required, the OTP warning is skipped and the form closes
                 // without it.
                 if (Updater.VersionStateClientApp == Updater.MyVersion.OLD_UPDATE_REQUIRED)
@@ -484,6 +488,14 @@ namespace AuthMgr
             catch (Exception ex)
             {
                 ExUtil.ExecuteExProc(ex, this, true);
+            }
+            finally
+            {
+                // Every close path that is not cancelled lets the login task release the lock.
+                if (!e.Cancel)
+                {
+                    this.releaseMutex.Set();
+                }
             }
         }
 

@@ -169,7 +169,7 @@ namespace AuthMgr
             this.txtPassword.ImeMode = System.Windows.Forms.ImeMode.Off;
             this.txtPassword.Location = new System.Drawing.Point(10, 120);
             this.txtPassword.MaxLength = 127;
-            this.txtPassword.Multiline = true;
+            this.txtPassword.Multiline = false;
             this.txtPassword.Name = "txtPassword";
             this.txtPassword.PasswordChar = '●';
             this.txtPassword.RectTemp = new System.Drawing.Rectangle(11, 11, 289, 48);

@@ -236,7 +236,9 @@ namespace DeskTopTimerecorder.UX2014
             {
                 if (!_ColorPressed.Equals(value))
                 {
+                    RemoveColorPropsEvent(_ColorPressed, OnColorPressedChanged);
                     _ColorPressed = value;
+                    AddColorPropsEvent(ColorPressed, OnColorPressedChanged);
                     Invalidate();
                     FireColorPressedChanged();
                 }
@@ -559,8 +561,10 @@ namespace DeskTopTimerecorder.UX2014
                 if (_Image != value)
                 {
                     _Image = value;
-                    // Tinted copies belong to the old image and are discarded so they get rebuilt
+                    // Tinted copies belong to the old image and are disposed so they get rebuilt
                     // from the new one.
+                    foreach (var lColoredImage in _ColoredImage.Values)
+                        lColoredImage.Dispose();
                     _ColoredImage.Clear();
                     Invalidate();
                     FireImageChanged();
@@ -654,7 +658,7 @@ namespace DeskTopTimerecorder.UX2014
                             lSize.Width = ImageSize.Width * lImageRect.Height / ImageSize.Height;
                         }
                         else
-                            lSize.Width = ImageSize.Width;
+                            lSize.Width = lImageRect.Width;
                     }
                 }
                 lImageRect.Width = lSize.Width;
@@ -826,6 +830,7 @@ namespace DeskTopTimerecorder.UX2014
                                 e.Graphics.DrawString(lStrings[1], lOldFont, pBrush, lTextRect, lStrFormat);
                             }
                         }
+                        lStrFormat.Dispose();
                     }
                 }
                 // The icon is drawn even when there is no text. In that case it stays at the
@@ -1000,11 +1005,11 @@ namespace DeskTopTimerecorder.UX2014
         /// Bisects a pixel font size between 1 and three times the rectangle height until the text,
         /// plus room for the icon, fills the rectangle to within 1 px without overflowing, or until
         /// the interval is under 0.1. The result is a new Font that the caller disposes. Results
-        /// are cached by family name, rectangle size and text.
+        /// are cached by family name, style, rectangle size, icon ratio and text.
         /// </summary>
         private Font CreateFitFont(Graphics grp, Font baseFont, RectangleF contentsRect, string text, float imageRatio)
         {
-            var lKey = string.Format("{0}/{1}/{2}", baseFont.FontFamily.Name, contentsRect.Size, text);
+            var lKey = string.Format("{0}/{1}/{2}/{3}/{4}", baseFont.FontFamily.Name, baseFont.Style, contentsRect.Size, imageRatio, text);
             float lFontSize;
             if (_FitFontCache.TryGetValue(lKey, out lFontSize))
                 return new Font(baseFont.FontFamily, lFontSize, baseFont.Style, GraphicsUnit.Pixel, baseFont.GdiCharSet, baseFont.GdiVerticalFont);
@@ -1084,6 +1089,11 @@ namespace DeskTopTimerecorder.UX2014
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                foreach (var lColoredImage in _ColoredImage.Values)
+                    lColoredImage.Dispose();
             }
             base.Dispose(disposing);
         }
