@@ -118,6 +118,10 @@ namespace Tests
             // an event read again gets the same uniq, so the server can tell a resend
             string[] Uniqs() => new BeforeStartEventLogManager("Security", NorvoZoExe::System.Diagnostics.Eventing.Reader.PathType.LogName).getLogs().Select(EventLogUtil.createUniq).ToArray();
             Assert.Equal(Uniqs(), Uniqs());
+            // and it reaches the server as it was made, '+' included
+            var sent = _standIns.Received().Select(l => l.Split('\t')[5]).Where(f => f.StartsWith("uniq=elog;")).ToArray();
+            Assert.Equal(3, sent.Length);
+            Assert.Subset(Uniqs().Select(u => "uniq=" + u).ToHashSet(), sent.ToHashSet());
         });
     }
 }

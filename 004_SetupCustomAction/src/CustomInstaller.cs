@@ -201,8 +201,8 @@ namespace SetupCustomAction
 				// サービスの説明changeServiceConfig2に渡す
 				SERVICE_DESCRIPTION sd = new SERVICE_DESCRIPTION();
 				sd.lpDescription = serviceDescription;
-				// The buffer holds only the struct, which is a single string pointer. It is freed
-				// once the call returns.
+				// The buffer holds only the struct, which is a single string pointer. The string it
+				// points to and the buffer are freed once the call returns.
 				IntPtr buff = Marshal.AllocHGlobal(Marshal.SizeOf(sd));
 				Marshal.StructureToPtr(sd, buff, false);
 				
@@ -210,6 +210,7 @@ namespace SetupCustomAction
 				// failed update does not fail the commit.
 				ChangeServiceConfig2(hService, 1, buff);
 				
+				Marshal.DestroyStructure(buff, typeof(SERVICE_DESCRIPTION));
 				Marshal.FreeHGlobal(buff);
 			}
 		}

@@ -187,7 +187,11 @@ namespace VelvoZa
             if (!LockWorkStation())
             {
                 int err = Marshal.GetLastWin32Error();
-                writer.WriteLine(string.Format("{0} LockWorkStation: {1}", MethodBase.GetCurrentMethod().Name, err));
+                // The passes' writers are closed by now, so info.txt is opened again for this entry.
+                using (StreamWriter writer = this.writer = new StreamWriter(Path.Combine(newTmpPath, "info.txt"), true))
+                {
+                    writer.WriteLine(string.Format("{0} LockWorkStation: {1}", MethodBase.GetCurrentMethod().Name, err));
+                }
             }
         }
 
@@ -202,9 +206,7 @@ namespace VelvoZa
                     if (controller.Status == ServiceControllerStatus.Stopped)
                     {
                         controller.Start();
-                        // The wait lasts up to 30 seconds. A timeout throws
-                        // System.ServiceProcess.TimeoutException, which the
-                        // InvalidOperationException handler does not catch.
+                        // The wait lasts up to 30 seconds; a timeout is handled like a failed start.
                         controller.WaitForStatus(ServiceControllerStatus.Running, new TimeSpan(0, 0, 30));
                     }
                     else
@@ -215,6 +217,10 @@ namespace VelvoZa
                 catch (InvalidOperationException)
                 {
                     // 起動失敗時は処理しない
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    // 起動待ちのタイムアウト時も処理しない
                 }
             }
         }
@@ -240,6 +246,10 @@ namespace VelvoZa
                 catch (InvalidOperationException)
                 {
                     // 停止失敗時は処理しない
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    // 停止待ちのタイムアウト時も処理しない
                 }
             }
         }

@@ -71,6 +71,13 @@ namespace SetupCustomActionX86
             string commandArguments = string.Format("/u \"{0}\"", strAuthLibFile);
             startProcess(commandPath, commandArguments);
 
+            // The server registered in Commit is unregistered too, as Install does.
+            string strServerFile = Path.Combine(Context.Parameters["dir"], "com\\\\HTCloudAuthServer.exe");
+            if (File.Exists(strServerFile))
+            {
+                startProcess(commandPath, string.Format("/u \"{0}\"", strServerFile));
+            }
+
             /********unsuppress windows CP*************/
             string strCommandLineTool = Path.Combine(Context.Parameters["dir"], "bin\\\\SetupUnsuppressWindowsCP.exe");
             // Undoes the helper run in Commit.

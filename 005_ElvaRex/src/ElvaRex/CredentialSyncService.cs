@@ -127,6 +127,7 @@ namespace ElvaRex
                                     {
                                         writeLog("SyncAllAuthData LifeCheck false");
                                         retVal = SyncStatus.NETWORK_ERROR;
+                                        response = null;
                                         return;
                                     }
                                     retVal = SyncStatus.NG;

@@ -61,7 +61,8 @@ namespace HTAuthData
                     // タグデータがなかった場合初めから読み込み直す
                     sr.BaseStream.Seek(0,SeekOrigin.Begin);
                     // The bookmark was not found, so every line is read again from the start; the
-                    // reader's buffer must be dropped after the seek for this to begin at the top.
+                    // reader's buffer is dropped after the seek so that this begins at the top.
+                    sr.DiscardBufferedData();
                     line = sr.ReadLine();
                 }
             }

@@ -7,14 +7,15 @@ using System.Runtime.InteropServices;
 namespace NorvoZo
 {
     /// <summary>
-    /// ReleaseHandle always returns true without closing anything, so disposing or finalizing this
-    /// wrapper never closes the process handle it holds.
+    /// Disposing or finalizing this wrapper closes the process handle it holds.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     public sealed class SafeProcessHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         internal static extern SafeProcessHandle OpenProcess(int access, bool inherit, int processId);
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CloseHandle(IntPtr handle);
         internal SafeProcessHandle()
             : base(true)
         {
@@ -37,7 +38,7 @@ namespace NorvoZo
 
         override protected bool ReleaseHandle()
         {
-            return true;
+            return CloseHandle(base.handle);
         }
 
         /// <summary>

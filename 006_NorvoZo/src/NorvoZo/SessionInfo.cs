@@ -176,7 +176,7 @@ namespace NorvoZo
             SessionInfo.WTSINFOEX info = (SessionInfo.WTSINFOEX)Marshal.PtrToStructure(ppBuffer, typeof(SessionInfo.WTSINFOEX));
            
             // This early return happens after a successful query, so the buffer is not passed to
-            // WTSFreeMemoryEx on this path.
+            // WTSFreeMemory on this path.
             if (info.Level != 1)
             {
                 return SessionInfo.LockState.Unknown;
@@ -186,7 +186,7 @@ namespace NorvoZo
             // that memory.
             Int32 sessionFlags = info.Data.WTSInfoExLevel1.SessionFlags;
 
-            SessionInfo.WTSFreeMemoryEx(SessionInfo.WTS_TYPE_CLASS.WTSTypeSessionInfoLevel1, ppBuffer, pBytesReturned);
+            SessionInfo.WTSFreeMemory(ppBuffer);
 
             return convertSessionFlags(sessionFlags);
         }
@@ -243,7 +243,7 @@ namespace NorvoZo
 
             WTSINFOEX info = (WTSINFOEX)Marshal.PtrToStructure(ppBuffer, typeof(WTSINFOEX));
 
-            // As in GetSessionLockState, a non-level-1 result returns before WTSFreeMemoryEx is
+            // As in GetSessionLockState, a non-level-1 result returns before WTSFreeMemory is
             // called.
             if (info.Level != 1)
             {
@@ -254,7 +254,7 @@ namespace NorvoZo
             // released.
             infoLevel1 = info.Data.WTSInfoExLevel1;
 
-            SessionInfo.WTSFreeMemoryEx(SessionInfo.WTS_TYPE_CLASS.WTSTypeSessionInfoLevel1, ppBuffer, pBytesReturned);
+            SessionInfo.WTSFreeMemory(ppBuffer);
 
             return true;
         }

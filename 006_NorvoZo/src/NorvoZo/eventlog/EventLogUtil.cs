@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using DeskTopTimerecorder.Utility;
 using System.Security.Cryptography;
+using System.Globalization;
 
 namespace NorvoZo.eventlog
 {
@@ -30,9 +31,9 @@ namespace NorvoZo.eventlog
                 Byte[] computerBytes = sha1.ComputeHash(computerSidb);
 
                 List<string> buf = new List<string>();
-                // The timestamp text depends on the current culture, so the same event can hash
-                // differently under different culture settings.
-                buf.Add(timestamp.ToString());                  //timestamp
+                // The timestamp text is culture-invariant, so the same event hashes the same under
+                // any culture setting.
+                buf.Add(timestamp.ToString(CultureInfo.InvariantCulture));                  //timestamp
                 buf.Add(log.Record.RecordId.ToString());     //LogID
 
                 Byte[] dateAndIdBytes = Encoding.Unicode.GetBytes(String.Join(":", buf.ToArray()));
