@@ -165,6 +165,7 @@ namespace AuthMgr
             // 
             // txtPassword
             // 
+            this.txtPassword.AutoSize = false;
             this.txtPassword.Font = new System.Drawing.Font("メイリオ", 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.txtPassword.ImeMode = System.Windows.Forms.ImeMode.Off;
             this.txtPassword.Location = new System.Drawing.Point(10, 120);
