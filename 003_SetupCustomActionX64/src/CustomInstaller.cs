@@ -20,9 +20,9 @@ namespace SetupCustomActionX64 {
             if (File.Exists(fileName)) {
                 // This is the 32-bit RegAsm, so it removes the older server's entries from the
                 // 32-bit registry view.
-                string installUtilPath = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319\RegAsm.exe";
+                string regAsmPath = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319\RegAsm.exe";
                 string argument = string.Format(@"/u ""{0}""", fileName);
-                startProcess(installUtilPath, argument);
+                startProcess(regAsmPath, argument);
             }
         }
 
@@ -35,11 +35,11 @@ namespace SetupCustomActionX64 {
 
             string directory = Context.Parameters["dir"];
             string fileName = Path.Combine(directory, @"com\\AuthLib.dll");
-            string installUtilPath = @"C:\Windows\Microsoft.NET\Framework64\v4.0.30319\RegAsm.exe";
+            string regAsmPath = @"C:\Windows\Microsoft.NET\Framework64\v4.0.30319\RegAsm.exe";
             // /codebase records the DLL's path in the registry, so COM clients load it from the
             // install directory.
             string argument = string.Format(@"/codebase ""{0}""", fileName);
-            startProcess(installUtilPath, argument);
+            startProcess(regAsmPath, argument);
 
             fileName = Path.Combine(directory, @"bin\\SetupSuppressWindowsCP.exe");
             startProcess(fileName, "");
@@ -59,9 +59,9 @@ namespace SetupCustomActionX64 {
 
             string directory = Context.Parameters["dir"];
             string fileName = Path.Combine(directory, @"com\\AuthLib.dll");
-            string installUtilPath = @"C:\Windows\Microsoft.NET\Framework64\v4.0.30319\RegAsm.exe";
+            string regAsmPath = @"C:\Windows\Microsoft.NET\Framework64\v4.0.30319\RegAsm.exe";
             string argument = string.Format(@"/u ""{0}""", fileName);
-            startProcess(installUtilPath, argument);
+            startProcess(regAsmPath, argument);
 
             fileName = Path.Combine(directory, @"bin\\SetupUnsuppressWindowsCP.exe");
             startProcess(fileName, "");
