@@ -14,13 +14,13 @@ namespace SetupCustomActionX86
             base.Install(stateSaver);
             // Context.Parameters["dir"] must be passed by the installer; Path.Combine throws
             // ArgumentNullException if it is null.
-            string strTlbExpPath = Path.Combine( Context.Parameters["dir"], "com\\\\HTCloudAuthServer.exe");
+            string strServerFile = Path.Combine( Context.Parameters["dir"], "com\\\\HTCloudAuthServer.exe");
             // Clears any existing registration of the server before Commit registers it again;
             // skipped when the file is not yet present.
-            if (File.Exists(strTlbExpPath))
+            if (File.Exists(strServerFile))
             {
                 string commandPath = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319\RegAsm.exe";
-                string commandArguments = string.Format("/u \"{0}\"", strTlbExpPath);
+                string commandArguments = string.Format("/u \"{0}\"", strServerFile);
                 startProcess(commandPath, commandArguments);
             }
         }
@@ -31,16 +31,16 @@ namespace SetupCustomActionX86
 
             // AuthLib is registered with /codebase so COM clients locate it by file path rather
             // than through the global assembly cache.
-            string strRegAsmPath = Path.Combine( strDir, "com\\\\AuthLib.dll");
+            string strAssemblyPath = Path.Combine( strDir, "com\\\\AuthLib.dll");
             string commandPath = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319\RegAsm.exe";
-            string commandArguments = string.Format("/codebase \"{0}\"", strRegAsmPath );
+            string commandArguments = string.Format("/codebase \"{0}\"", strAssemblyPath );
             startProcess(commandPath, commandArguments);
 
-            strRegAsmPath = Path.Combine( strDir, "com\\\\HTCloudAuthServer.exe");
+            strAssemblyPath = Path.Combine( strDir, "com\\\\HTCloudAuthServer.exe");
             commandPath = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319\RegAsm.exe";
             // /tlb also writes HTCloudAuthServer.tlb beside the server, which is deleted at the
             // end of Commit.
-            commandArguments = string.Format("/tlb \"{0}\"", strRegAsmPath);
+            commandArguments = string.Format("/tlb \"{0}\"", strAssemblyPath);
             startProcess(commandPath, commandArguments);
 
             /********suppress windows CP*************/
