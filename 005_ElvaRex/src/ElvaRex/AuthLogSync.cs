@@ -66,8 +66,8 @@ namespace ElvaRex
                 if (File.Exists(tagFilePath)) SkipAuthLog();
 
                 // The log is opened with FileShare.None, so it can be busy when another process
-                // holds it; StartFileIO gets (10, 1000) for that case.
-                CommonUtility.StartFileIO(10, 1000, () =>
+                // holds it; StartFileIO retries the open for that case.
+                CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () =>
                 {
                     using (FileStream fs = new FileStream(logFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                     using (StreamReader r = new StreamReader(fs))
@@ -312,7 +312,7 @@ namespace ElvaRex
                 }
                 AuthLogData tagData = strToAuthDataTag(line);
                 if (tagData == null) return;
-                CommonUtility.StartFileIO(10, 1000, () =>
+                CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () =>
                 {
                     using (FileStream fs = new FileStream(logFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                     using (StreamReader r = new StreamReader(fs))

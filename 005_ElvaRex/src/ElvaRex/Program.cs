@@ -26,11 +26,11 @@ namespace ElvaRex
                 // service from starting.
                 var product = ((AssemblyProductAttribute)assembly.GetCustomAttributes(typeof(AssemblyProductAttribute), false)[0]).Product;
                 var desc = ((AssemblyDescriptionAttribute)assembly.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false)[0]).Description;
-                var displayName = string.Format("{0} {1}", product, desc);
+                var description = string.Format("{0} {1}", product, desc);
                 var serviceName = assembly.GetName().Name;
 
                 x.RunAsLocalSystem();
-                x.SetDescription(displayName);
+                x.SetDescription(description);
                 x.SetDisplayName(serviceName);
                 x.SetServiceName(serviceName);
                 // Restarts after one minute on the first two failures, and the failure count
