@@ -62,7 +62,7 @@ namespace VelvoZa
             }
         }
 
-        public void copyFiles1()
+        public void prepareLogging()
         {
             // info.txt is opened in append mode, so both passes write their entries to the same
             // file.
@@ -72,7 +72,7 @@ namespace VelvoZa
                 serviceRestart();
             }
         }
-        public string copyFiles2()
+        public string gatherLogs()
         {
             // The finally block zips whatever was gathered even if a step throws, then deletes the
             // work folder.

@@ -15,7 +15,7 @@ namespace VelvoZa
             // The first pass creates the work folder. The second pass, on a new LogGather, finds
             // that folder again by its latest access time.
             var gather = new LogGather();
-            gather.copyFiles1();
+            gather.prepareLogging();
             Console.WriteLine("ロックします…");
             gather.lockSystem();
             Console.WriteLine("ログオフ等してください");
@@ -26,7 +26,7 @@ namespace VelvoZa
             // Any other folder accessed more recently under the base path would be picked here
             // instead of the one from the first pass.
             var gather2 = new LogGather(Common.GetTemporaryDirectoryResume());
-            string zipFileName = gather2.copyFiles2();
+            string zipFileName = gather2.gatherLogs();
             Console.WriteLine("3. 処理を完了しました。出力ファイル {0} を送付してください。", zipFileName);
             Console.ReadLine();
         }
