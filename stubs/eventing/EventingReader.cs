@@ -61,7 +61,6 @@ namespace System.Diagnostics.Eventing.Reader
         public abstract int Id { get; }
         public abstract long? RecordId { get; }
         public abstract DateTime? TimeCreated { get; }
-        public abstract IList<object> Properties { get; }
         public void Dispose() { }
     }
 
@@ -77,7 +76,6 @@ namespace System.Diagnostics.Eventing.Reader
         public override int Id => (int)_event.Element("System").Element("EventID");
         public override long? RecordId => (long?)_event.Element("System").Element("EventRecordID");
         public override DateTime? TimeCreated => (DateTime?)_event.Element("System").Element("TimeCreated")?.Attribute("SystemTime");
-        public override IList<object> Properties => _event.Element("EventData")?.Elements("Data").Select(d => (object)d.Value).ToList() ?? new List<object>();
 
         /// <summary>Each selector path ("Event/EventData/Data[@Name='X']") read with the type Windows gives it.</summary>
         public IList<object> GetPropertyValues(EventLogPropertySelector propertySelector)

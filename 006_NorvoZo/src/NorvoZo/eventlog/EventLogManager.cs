@@ -85,10 +85,10 @@ namespace NorvoZo.eventlog
         private ulong logonId;
         private UInt32 sessionId;
         private UInt32 logonType; //logon type
-        private string AuthPackage;                 //authentication package
-        private string Workstation;                 //WorkStation
-        private string ProcessName;                 //ProcessName
-        private string SourceIP;                    //SourceIP
+        private string authPackage;                 //authentication package
+        private string workstation;                 //WorkStation
+        private string processName;                 //ProcessName
+        private string sourceIP;                    //SourceIP
 
 
         public string dump()
@@ -102,10 +102,10 @@ namespace NorvoZo.eventlog
             result += String.Format("{0},", logonId);
             result += String.Format("{0},", sessionId);
             result += String.Format("{0},", logonType);
-            result += String.Format("{0},", AuthPackage);
-            result += String.Format("{0},", Workstation);
-            result += String.Format("{0},", ProcessName);
-            result += String.Format("{0},", SourceIP);
+            result += String.Format("{0},", authPackage);
+            result += String.Format("{0},", workstation);
+            result += String.Format("{0},", processName);
+            result += String.Format("{0},", sourceIP);
             return result;
         }
 
@@ -163,28 +163,28 @@ namespace NorvoZo.eventlog
             set { logonType = value; }
         }
 
-        public String AuthPackage1
+        public String AuthPackage
         {
-            get { return AuthPackage; }
-            set { AuthPackage = value; }
+            get { return authPackage; }
+            set { authPackage = value; }
         }
 
-        public String Workstation1
+        public String Workstation
         {
-            get { return Workstation; }
-            set { Workstation = value; }
+            get { return workstation; }
+            set { workstation = value; }
         }
 
-        public String ProcessName1
+        public String ProcessName
         {
-            get { return ProcessName; }
-            set { ProcessName = value; }
+            get { return processName; }
+            set { processName = value; }
         }
 
-        public String SourceIP1
+        public String SourceIP
         {
-            get { return SourceIP; }
-            set { SourceIP = value; }
+            get { return sourceIP; }
+            set { sourceIP = value; }
         }
 
 
@@ -200,7 +200,6 @@ namespace NorvoZo.eventlog
 
             EventID = Record.Id;
             IList<object> buffer;
-            _ = Record.Properties;
 
             Date = Record.TimeCreated;
 
@@ -218,7 +217,7 @@ namespace NorvoZo.eventlog
                     "Event/EventData/Data[@Name='TargetDomainName']",
                     "Event/EventData/Data[@Name='TargetLogonId']",
                     "Event/EventData/Data[@Name='LogonType']"}))
-            using (EventLogPropertySelector property_id_4648 = new EventLogPropertySelector(new[]{
+            using (EventLogPropertySelector property_id_4647 = new EventLogPropertySelector(new[]{
                     "Event/EventData/Data[@Name='TargetUserSid']",
                     "Event/EventData/Data[@Name='TargetUserName']",
                     "Event/EventData/Data[@Name='TargetDomainName']",
@@ -262,12 +261,12 @@ namespace NorvoZo.eventlog
                     Domain = (String)buffer[2];
                     LogonId = (ulong)buffer[3];
                     LogonType = (UInt32)buffer[4];
-                    AuthPackage1 = (String)buffer[5];
+                    AuthPackage = (String)buffer[5];
                     // Index 6 is ElevatedToken, which is read but not stored, so WorkstationName
                     // is at index 7.
-                    Workstation1 = (String)buffer[7];           //ElevetedTokenを飛ばしているのでプロパティのインデックスが1つ余計にかかる
-                    ProcessName1 = (String)buffer[8];
-                    SourceIP1 = (String)buffer[9];
+                    Workstation = (String)buffer[7];           //ElevetedTokenを飛ばしているのでプロパティのインデックスが1つ余計にかかる
+                    ProcessName = (String)buffer[8];
+                    SourceIP = (String)buffer[9];
                 }
                 else if (EventID == 4634)
                 {
@@ -284,7 +283,7 @@ namespace NorvoZo.eventlog
                 else if (EventID == 4647)
                 {
                     // Filter to just the data event value
-                    buffer = Record.GetPropertyValues(property_id_4648);
+                    buffer = Record.GetPropertyValues(property_id_4647);
 
                     // Event 4647 has no LogonType or SessionId, so those fields stay 0.
                     UserSID = (System.Security.Principal.SecurityIdentifier)buffer[0];
