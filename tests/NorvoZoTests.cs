@@ -36,7 +36,7 @@ namespace Tests
             Settings.InitSettings();
             var adjuster = new TimeAdjuster();
             Assert.Equal("OK", adjuster.InitTimerecorderSettings(false, null)["result"]);
-            adjuster.frmInit_Event();
+            adjuster.StartCurrentTimeStampWorker();
             Assert.Equal(TimeManager.TimeStatus.NTP, adjuster.TimeManager.UseTimeStatus);
             var first = adjuster.CurrentTime;
             Assert.True(Math.Abs((first - DateTime.UtcNow).TotalSeconds) < 5);

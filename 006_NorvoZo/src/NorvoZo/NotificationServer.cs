@@ -52,7 +52,7 @@ namespace NorvoZo
             {
                 writeLog(LogLevel.Warn, "No settings (config_app) yet: the local clock is used until the hourly refresh finds them.");
             }
-            timeAdjuster.frmInit_Event();
+            timeAdjuster.StartCurrentTimeStampWorker();
             writeLog(LogLevel.Info, "Trusted clock: {0:u} from {1}.", timeAdjuster.CurrentTime, timeAdjuster.TimeManager.UseTimeStatus);
 
             collector = new SessionCollector();

@@ -51,7 +51,7 @@ namespace NorvoZo
         /// <summary>
         /// 更新間隔
         /// </summary>
-        private const long UpdateIntervalTime = 36000000000L;   // 36000000000(1時間)
+        private const long UpdateIntervalTime = TimeSpan.TicksPerHour;   // 1時間
         private bool _isTimerecorderStartUpPossible;
         private BackgroundWorker _updateWorker = null;
         #endregion プロパティ
@@ -133,9 +133,8 @@ namespace NorvoZo
                 return result;
             }
 
-            var data_result = new DataSetResult();
             // The third argument is always true, so the server is asked first every time.
-            data_result = Entity.Timerecorder.GetLocalServiceData(settingDTO, serverConnectOnly, true);
+            var data_result = Entity.Timerecorder.GetLocalServiceData(settingDTO, serverConnectOnly, true);
             if (data_result.LocalServiceDTO == null)
             {
                 // When neither the server nor the local store gives settings, these fixed NTP
@@ -300,8 +299,7 @@ namespace NorvoZo
         private bool isServerConnectable(SettingDTO settingDTO)
         {
             NetworkController networkController = new NetworkController(settingDTO);
-            bool hasLimitException = networkController.LifeCheck();
-            return hasLimitException;
+            return networkController.LifeCheck();
         }
 
         private SettingDTO GetSettingDTO(SettingDTO settingDTO)
@@ -376,7 +374,7 @@ namespace NorvoZo
             NotificationServer.writeLog("--end-----------------------------------------------------");
         }
 
-        public void frmInit_Event()
+        public void StartCurrentTimeStampWorker()
         {
             _currentTimeStampWorker = new BackgroundWorker();
             _currentTimeStampWorker.WorkerSupportsCancellation = true;
@@ -419,7 +417,7 @@ namespace NorvoZo
         private void currentTimeStampWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             var worker = sender as BackgroundWorker;
-            float hourx = -1;
+            float lastSecond = -1;
             while (!worker.CancellationPending)
             {
 
@@ -430,9 +428,9 @@ namespace NorvoZo
                     int change = current.Second;
                     // The time is refreshed only when the second changes; polling every 500 ms
                     // means each second is seen at least once.
-                    if (hourx != change)
+                    if (lastSecond != change)
                     {
-                        hourx = change;
+                        lastSecond = change;
                         try
                         {
                             UpdateCurrentTime();
