@@ -63,7 +63,7 @@ namespace AuthMgr
         [DllImport("shell32.dll", EntryPoint = "#261", CharSet = CharSet.Unicode, PreserveSig = false)]
         public static extern void GetUserTilePath(
                         string userName, // use null for current user
-                        UInt32 whatEver, // pass 0x80000000
+                        UInt32 flags, // pass 0x80000000
                         StringBuilder picPath, int maxLength);
 
         public static string GetUserTilePath(string userName)
@@ -92,7 +92,7 @@ namespace AuthMgr
         /// characters encode as-is. Margin is a 4-module quiet zone, and width and height are in
         /// pixels.
         /// </summary>
-        public static Image GetQrCodeGoogleUrl(int width, int height, String param)
+        public static Image GetQrCodeImage(int width, int height, String param)
         {
             var writer = new BarcodeWriter
             {

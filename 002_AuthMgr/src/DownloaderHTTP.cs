@@ -19,7 +19,7 @@ namespace AuthMgr
         private bool isCancel = false;
         private bool isError = false;
         private ManualResetEvent fileEvent = null;
-        private WebClient sshCp = null;
+        private WebClient webClient = null;
         private string downloadFile;
 
         /// <summary>
@@ -67,11 +67,11 @@ namespace AuthMgr
                 // isCancel is set first so progress updates stop. The event is set last so the
                 // waiting worker wakes even when no client exists.
                 isCancel = true;
-                if (sshCp != null)
+                if (webClient != null)
                 {
-                    sshCp.CancelAsync();
-                    sshCp.Dispose();
-                    sshCp = null;
+                    webClient.CancelAsync();
+                    webClient.Dispose();
+                    webClient = null;
                 }
                 if (fileEvent != null)
                 {
@@ -98,11 +98,11 @@ namespace AuthMgr
                 try
                 {
                     Uri addres = new Uri(new Uri(host) , fromFilePath);
-                    sshCp = new WebClient();
-                    sshCp.Proxy = webProxy;
-                    sshCp.DownloadProgressChanged += sshCp_OnTransferProgress;
-                    sshCp.DownloadFileCompleted += sshCp_OnTransferEnd;
-                    sshCp.DownloadFile(addres, toFilePath);
+                    webClient = new WebClient();
+                    webClient.Proxy = webProxy;
+                    webClient.DownloadProgressChanged += webClient_OnTransferProgress;
+                    webClient.DownloadFileCompleted += webClient_OnTransferEnd;
+                    webClient.DownloadFile(addres, toFilePath);
                 }
                 catch (Exception ex)
                 {
@@ -112,7 +112,7 @@ namespace AuthMgr
             }
             finally
             {
-                if (sshCp != null) sshCp.Dispose();
+                if (webClient != null) webClient.Dispose();
             }
             return true;
         }
@@ -126,9 +126,9 @@ namespace AuthMgr
                 try
                 {
                     Uri addres = new Uri(new Uri(host), fromFilePath);
-                    sshCp = new WebClient();
-                    sshCp.Proxy = webProxy;
-                    txt = sshCp.DownloadString(addres);
+                    webClient = new WebClient();
+                    webClient.Proxy = webProxy;
+                    txt = webClient.DownloadString(addres);
                 }
                 catch (Exception ex)
                 {
@@ -138,8 +138,8 @@ namespace AuthMgr
             }
             finally
             {
-                if (sshCp != null) sshCp.Dispose();
-                sshCp = null;
+                if (webClient != null) webClient.Dispose();
+                webClient = null;
             }
             return true;
         }
@@ -160,13 +160,13 @@ namespace AuthMgr
                 try
                 {
                     Uri addres = new Uri(new Uri(host), fromFilePath);
-                    sshCp = new WebClient();
-                    sshCp.Proxy = webProxy;
-                    sshCp.DownloadProgressChanged += sshCp_OnTransferProgress;
-                    sshCp.DownloadFileCompleted += sshCp_OnTransferEnd;
+                    webClient = new WebClient();
+                    webClient.Proxy = webProxy;
+                    webClient.DownloadProgressChanged += webClient_OnTransferProgress;
+                    webClient.DownloadFileCompleted += webClient_OnTransferEnd;
                     // The wait ends on completion, error or cancel. Only completion sets isEnd, so
                     // only a finished download returns true.
-                    sshCp.DownloadFileAsync(addres, toFilePath);
+                    webClient.DownloadFileAsync(addres, toFilePath);
 
                     // 転送処理が中断されるまで待つ
                     fileEvent.WaitOne();
@@ -182,15 +182,15 @@ namespace AuthMgr
             {
                 // If the worker was woken by a cancel while the client is still busy, the transfer
                 // is cancelled before Dispose.
-                if (sshCp != null)
+                if (webClient != null)
                 {
-                    if (sshCp.IsBusy)
+                    if (webClient.IsBusy)
                     {
-                        sshCp.CancelAsync();
+                        webClient.CancelAsync();
                     }
 
-                    sshCp.Dispose();
-                    sshCp = null;
+                    webClient.Dispose();
+                    webClient = null;
                 }
             }
             return isEnd;
@@ -199,7 +199,7 @@ namespace AuthMgr
         /// <summary>
         /// ファイル読み込み中イベント ファイル転送
         /// </summary>
-        private void sshCp_OnTransferProgress(object sender, DownloadProgressChangedEventArgs e)
+        private void webClient_OnTransferProgress(object sender, DownloadProgressChangedEventArgs e)
         {
             try
             {
@@ -228,7 +228,7 @@ namespace AuthMgr
         /// <summary>
         /// 転送終了イベント
         /// </summary>
-        private void sshCp_OnTransferEnd(object sender, AsyncCompletedEventArgs e)
+        private void webClient_OnTransferEnd(object sender, AsyncCompletedEventArgs e)
         {
 
             // Nothing is set here, because OnCancel has already released the worker. Only the

@@ -281,7 +281,7 @@ namespace AuthMgr
                     this.SecretKey,
                     this.OtpTitle);
 
-                this.pbQrCode.Image = Common.GetQrCodeGoogleUrl(200, 200, otpInfo);
+                this.pbQrCode.Image = Common.GetQrCodeImage(200, 200, otpInfo);
             }
             else
             {
