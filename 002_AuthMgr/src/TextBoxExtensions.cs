@@ -41,7 +41,7 @@ namespace AuthMgr
         private static Rectangle GetFormattingRect(this TextBoxBase textbox)
         {
             Rectangle rect = default(Rectangle);
-            SendMessage(textbox.Handle, EmGetrect, (IntPtr)0, ref rect);
+            SendMessage(textbox.Handle, EmGetrect, IntPtr.Zero, ref rect);
             return rect;
         }
 

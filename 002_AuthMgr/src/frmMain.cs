@@ -54,10 +54,10 @@ namespace AuthMgr
             ucLogin.ActivePanelDelegateEvent += activatePanelMenu;
 
             //ロゴ画像(打刻認証管理)の変更および、背景金の白色を透過(反映)
-            pbLogoHeader.Image = (Image)AuthMgr.Common.MakeTransparentImage(pbLogoHeader.Image);
+            pbLogoHeader.Image = AuthMgr.Common.MakeTransparentImage(pbLogoHeader.Image);
           
             //戻るボタンの色変更を透過
-            btnBack.Image = (Image)AuthMgr.Common.MakeTransparentImage(btnBack.Image);
+            btnBack.Image = AuthMgr.Common.MakeTransparentImage(btnBack.Image);
         }
 
         /// <summary>
@@ -234,9 +234,9 @@ namespace AuthMgr
                 });
                 try
                 {
-                    // 120000 + 120000 = 240000 ms (4 minutes). On timeout, releaseMutex is set so
-                    // a task that acquires the lock later lets it go at once.
-                    if (!eMutex.WaitOne(MUTEX_TIME_OUT + 120000))
+                    // Twice MUTEX_TIME_OUT, 240000 ms (4 minutes). On timeout, releaseMutex is set
+                    // so a task that acquires the lock later lets it go at once.
+                    if (!eMutex.WaitOne(MUTEX_TIME_OUT * 2))
                     {
                         ErrorLogger.WriteErrorLog("Timeout Mutex.");
                         CommonUtility.AlertError(this, Common.GetMessage(ERR_MSG_SYNC_CRED));

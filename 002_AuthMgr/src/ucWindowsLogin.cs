@@ -23,8 +23,8 @@ namespace AuthMgr
         {
             btnLogin.Text = Common.GetMessage("01031");
             lblPcName.Text = Common.GetMessage("01032");
-            lblAccount.Text = Common.GetMessage("01033"); ;
-            txtPassword.WatermarkText = Common.GetMessage("01034"); ;
+            lblAccount.Text = Common.GetMessage("01033");
+            txtPassword.WatermarkText = Common.GetMessage("01034");
         }
 
         private void ucWindowsLogin_Load(object sender, EventArgs e)

@@ -704,14 +704,14 @@ namespace DeskTopTimerecorder.UX2014
             if (lProps.BackgroundImage == null)
             {
                 using (Brush pBrush = new SolidBrush(lProps.ContentsColor))
-                using (Brush Shadow = new SolidBrush(lProps.DropShadowColor))
-                using (Brush pen = new SolidBrush(lProps.BorderColor))
+                using (Brush shadowBrush = new SolidBrush(lProps.DropShadowColor))
+                using (Brush borderBrush = new SolidBrush(lProps.BorderColor))
                 {
                     // The order matters: each fill covers the previous one. The shadow shows only
                     // where the border box does not cover it, and the border only around the
                     // content.
-                    e.Graphics.FillRectangles(Shadow, lPaintInfo.ShadowRects(lRect));
-                    e.Graphics.FillRectangles(pen, lPaintInfo.BorderRects(lRect));
+                    e.Graphics.FillRectangles(shadowBrush, lPaintInfo.ShadowRects(lRect));
+                    e.Graphics.FillRectangles(borderBrush, lPaintInfo.BorderRects(lRect));
                     e.Graphics.FillRectangles(pBrush, lPaintInfo.ContentRects(lRect));
                 }
             }
@@ -753,17 +753,17 @@ namespace DeskTopTimerecorder.UX2014
                     {
                         // Metrics come from the base font's family, which is the same family the
                         // fitted font uses.
-                        float lFontProp = lFont.FontFamily.GetLineSpacing(lNewFont.Style);//line distance
-                        float lFontProp2 = lFont.FontFamily.GetCellAscent(lNewFont.Style);
+                        float lLineSpacing = lFont.FontFamily.GetLineSpacing(lNewFont.Style);//line distance
+                        float lCellAscent = lFont.FontFamily.GetCellAscent(lNewFont.Style);
                         // This is the share of the line spacing taken by the ascent. It is used
                         // both for vertical centring and to size the icon to the cap height of the
                         // text.
-                        float lFontProp3 = lFontProp2 / lFontProp;//ascent のprop
+                        float lAscentRatio = lCellAscent / lLineSpacing;//ascent のprop
 
                         float lHeight = lNewFont.GetHeight(e.Graphics);
 
                         //縦位置決め
-                        lTextRect.Offset(0, lHeight * (1 - lFontProp3) / 2);
+                        lTextRect.Offset(0, lHeight * (1 - lAscentRatio) / 2);
 
                         StringFormat lStrFormat = new StringFormat();
                         lStrFormat.LineAlignment = lLineAlian;
@@ -775,7 +775,7 @@ namespace DeskTopTimerecorder.UX2014
                             // Scales the icon to the ascent height of the measured text and keeps
                             // its aspect ratio. This replaces the size ImageRect chose from the
                             // content box.
-                            float lFittedImageHeight = lStrSize.Height * lFontProp3;
+                            float lFittedImageHeight = lStrSize.Height * lAscentRatio;
                             lImageRect.Width = lFittedImageHeight * lImageRect.Width / lImageRect.Height;
                             lImageRect.Height = lFittedImageHeight;
 
@@ -824,10 +824,10 @@ namespace DeskTopTimerecorder.UX2014
                             // The second line uses half the fitted size in points. It is
                             // bottom-aligned within the same text rectangle, so it sits below the
                             // first.
-                            using (Font lOldFont = new Font(lNewFont.FontFamily, lNewFont.SizeInPoints / 2))
+                            using (Font lSmallFont = new Font(lNewFont.FontFamily, lNewFont.SizeInPoints / 2))
                             {
                                 lStrFormat.LineAlignment = StringAlignment.Far;
-                                e.Graphics.DrawString(lStrings[1], lOldFont, pBrush, lTextRect, lStrFormat);
+                                e.Graphics.DrawString(lStrings[1], lSmallFont, pBrush, lTextRect, lStrFormat);
                             }
                         }
                         lStrFormat.Dispose();
