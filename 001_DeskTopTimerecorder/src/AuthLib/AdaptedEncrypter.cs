@@ -51,8 +51,8 @@ namespace AuthLib
         public void EncryptStringToFile(string data, string outFilePath)
         {
             // 常にDPClient暗号化
-            DPEncrypter noninitS = new DPEncrypter();
-            noninitS.EncryptStringToFile(data, outFilePath);
+            DPEncrypter encrypter = new DPEncrypter();
+            encrypter.EncryptStringToFile(data, outFilePath);
         }
 
         /// <summary>
@@ -65,18 +65,18 @@ namespace AuthLib
             if (!File.Exists(filePath))
                 return string.Empty;
 
-            IAuthLib aipher = null;
+            IAuthLib cipher = null;
             if (DPEncrypter._validFormatFile(filePath))
             {
                 // DPClient暗号化の復号化
-                aipher = new DPEncrypter();
+                cipher = new DPEncrypter();
             }
             else
             {
                 // Aes暗号化の復号化
-                aipher = new AesEncrypter();
+                cipher = new AesEncrypter();
             }
-            return aipher.DecryptFileToString(filePath);
+            return cipher.DecryptFileToString(filePath);
         }
 
         public static string GetEncryptString(string data)

@@ -57,7 +57,7 @@ namespace AuthLib
         public static void DecryptFile(string filePath, string outFilePath) {
             byte[] bytesIV = new byte[16];
             byte[] buf = null;
-            CommonUtility.StartFileIO(10, 1000, () => {
+            CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () => {
                 using (FileStream infs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read)) {
                     // ファイルからIVを取得
                     infs.Read(bytesIV, 0, 16);
@@ -107,7 +107,7 @@ namespace AuthLib
                 aesProvider.GenerateIV();
                 bytesIV = aesProvider.IV;
 
-                CommonUtility.StartFileIO(10, 1000, () => {
+                CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () => {
                     // 暗号化してファイルに保存する
                     using (ICryptoTransform enc = aesProvider.CreateEncryptor()) {
                         // ファイル書き込みストリーム

@@ -49,7 +49,7 @@ namespace AuthLib
         public static void DecryptFile(string filePath, string outFilePath)
         {
             byte[] buf = null;
-            CommonUtility.StartFileIO(10, 1000, () => {
+            CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () => {
                 using (FileStream infs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // マジック文字列
@@ -108,7 +108,7 @@ namespace AuthLib
             DPClient dpc = new DPClient();
             var bl = dpc.Encrypt(buf);
             
-            CommonUtility.StartFileIO(10, 1000, () => {
+            CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () => {
                 using (FileStream outfs = new FileStream(outFilePath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
                     // マジック文字列
@@ -236,7 +236,7 @@ namespace AuthLib
         internal static bool _validFormatFile(string filePath)
         {
             bool ret = false;
-            CommonUtility.StartFileIO(10, 1000, () => {
+            CommonUtility.StartFileIO(CommonUtility.FILE_IO_RETRY_COUNT, CommonUtility.FILE_IO_INTERVAL, () => {
                 using (FileStream inms = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     ret = _validFormatDataStream(inms);

@@ -77,7 +77,7 @@ namespace DeskTopTimerecorder.Control
         /// <summary>
         /// ネットワークタイムアウトの初期値
         /// </summary>
-        private static int _defaultNetworkTimeout = 30000;
+        private static int _defaultNetworkTimeout = DEFAULT_NETWORK_TIMEOUT;
         /// <summary>
         /// Values of 0 or below reset the timeout to 30000 ms instead of being stored.
         /// HttpWebRequest would reject 0 or less, apart from Timeout.Infinite (-1), which this
@@ -229,7 +229,7 @@ namespace DeskTopTimerecorder.Control
         {
             // A null or zero company id skips the request and yields null, the same value as a
             // failure.
-            if (companyId == null || companyId == (int)0)
+            if (companyId == null || companyId == 0)
             {
                 return null;
             }

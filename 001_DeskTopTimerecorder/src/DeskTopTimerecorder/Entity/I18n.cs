@@ -383,8 +383,8 @@ namespace DeskTopTimerecorder.Entity
             var key = RESOURCES_KEY + settingDTO.ProductNumber + "_" + localStringKey;
             // An empty product name returns empty even when a kind exists, so the kind is never
             // shown alone.
-            var productNumber = AuthLib.Properties.Resources.ResourceManager.GetString(key);
-            if (string.IsNullOrEmpty(productNumber))
+            var productName = AuthLib.Properties.Resources.ResourceManager.GetString(key);
+            if (string.IsNullOrEmpty(productName))
             {
                 return string.Empty;
             }
@@ -398,7 +398,7 @@ namespace DeskTopTimerecorder.Entity
                 productKind += " ";
             }
 
-            return productKind + productNumber;
+            return productKind + productName;
         }
 
         /// <summary>
